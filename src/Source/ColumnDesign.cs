@@ -4,7 +4,6 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Forms;
 using Caliburn.Micro;
-using RTFLib;
 
 
 namespace CysaRio.ColumnDesign.Source

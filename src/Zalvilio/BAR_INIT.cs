@@ -40,7 +40,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             ColumnCalcsObj.bar.BarTotalMin = (short)Math.Max(ColumnCalcsObj.bar.BarTotalMin, k);
             ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, BarTotalMax);
             // 500 caps the count so the per-bar arrays are never indexed past it.
-            ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, 500);
+            ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, (short)500);
 
             // Spacing and the steel limits cannot both be met, so the caller must enlarge the
             // section. The return codes are -1 for fail, 2 to widen b, 3 to deepen h and 1 for OK.

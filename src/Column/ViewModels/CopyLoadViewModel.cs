@@ -82,12 +82,12 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             // them after a true close.
             gDescription = Description;
             gID = ID;
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         public void OnCancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
 
         #region Properties

@@ -121,7 +121,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         public void ScaleClick()
         {
             var viewModel = new UnitsViewModel(theApp);
-            var result = viewModel.OpenDialog(viewModel, _windowManager, "Units");
+            var result = CommonFunctions.OpenDialog(viewModel, _windowManager, "Units");
             if (result)
             {
                 NotifyOfPropertyChange(() => Modified);
@@ -149,7 +149,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         public void JobInfoClick()
         {
             var viewModel = new JobInfoViewModel(theApp);
-            var result = viewModel.OpenDialog(viewModel, _windowManager, "Job Information");
+            var result = CommonFunctions.OpenDialog(viewModel, _windowManager, "Job Information");
             if (result)
             {
                 NotifyOfPropertyChange(() => Modified);

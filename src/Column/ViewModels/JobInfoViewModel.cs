@@ -59,12 +59,12 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			Struct.Job = Job;
 			theApp.SetJobStruct(Struct);
 			theApp.InputDataWasModified = true;
-			TryClose(true);
+			TryCloseAsync(true);
 		}
 
 		public void Cancel()
 		{
-			TryClose(false);
+			TryCloseAsync(false);
 		}
 
 		public string ColumnId

@@ -6,7 +6,6 @@ using CysaRio.ColumnDesign.Source;
 using System.Windows;
 using System.Drawing;
 using System.Windows.Forms;
-using CysaRio.ColumnDesign.Windows;
 
 namespace CysaRio.ColumnDesign.Column.ViewModels
 {

@@ -419,7 +419,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             // closes with true.
             theApp.SetLoadsStruct(LArray);
             theApp.InputDataWasModified = true;
-            TryClose(true);
+            TryCloseAsync(true);
         }
         /// <summary>
         /// Closes with false. theApp is not called, so the stored list and the modified flag stay
@@ -427,7 +427,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         /// </summary>
         public void IDCancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
         #region Properties
         private int iD;

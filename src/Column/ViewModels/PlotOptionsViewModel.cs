@@ -68,13 +68,13 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             }
 
             // True reports a confirmed dialog to the caller; Cancel reports false.
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
 
         public void Cancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
         #endregion
 

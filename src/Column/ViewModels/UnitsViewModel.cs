@@ -108,7 +108,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             Struct.AxialForce = AxialForce.IndexOf(SelectedAxialForce);
             theApp.SetUnitsStruct(Struct);
             theApp.InputDataWasModified = true;
-            TryClose(true);
+            TryCloseAsync(true);
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         /// </summary>
         public void Cancel()
         {
-            TryClose(false);
+            TryCloseAsync(false);
         }
 
         #region Combobox setting

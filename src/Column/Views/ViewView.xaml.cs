@@ -1,4 +1,3 @@
-using DraftingSheetViewModel.Views;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -27,6 +27,19 @@ namespace Microsoft.Office.Interop.Word
     }
 
     // Interfaces
+    /// <summary>
+    /// Only Documents is declared; it is read to close an open copy of the report before it is
+    /// written again.
+    /// </summary>
+    [ComImport]
+    [Guid("00020970-0000-0000-C000-000000000046")]
+    [TypeIdentifier]
+    public interface Application
+    {
+        // Properties
+        Documents Documents { [DispId(6)] get; }
+    }
+
     [ComImport]
     [Guid("0002096C-0000-0000-C000-000000000046")]
     [TypeIdentifier]

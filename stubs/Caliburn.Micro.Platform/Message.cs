@@ -1,0 +1,84 @@
+// Stand-in for the WPF platform part of Caliburn.Micro (not served by any registry): the
+// cal:Message.Attach property that calls a model's method when an element raises an event.
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://www.caliburnproject.org", "Caliburn.Micro")]
+
+namespace Caliburn.Micro
+{
+    /// <summary>
+    /// Reads "[Event E] = [Action M(args)]" messages, several separated by ';'. When E fires, M is
+    /// called on the element's DataContext with $source as the sender and $eventArgs as the
+    /// event's arguments.
+    /// </summary>
+    public static class Message
+    {
+        public static readonly DependencyProperty AttachProperty =
+            DependencyProperty.RegisterAttached("Attach", typeof(string), typeof(Message), new PropertyMetadata(null, OnAttachChanged));
+
+        private static readonly Regex Pattern =
+            new Regex(@"\[\s*Event\s+(\w+)\s*\]\s*=\s*\[\s*Action\s+(\w+)\s*(?:\(([^)]*)\))?\s*\]");
+
+        public static void SetAttach(DependencyObject d, string value)
+        {
+            d.SetValue(AttachProperty, value);
+        }
+
+        public static string GetAttach(DependencyObject d)
+        {
+            return (string)d.GetValue(AttachProperty);
+        }
+
+        private static void OnAttachChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var element = d as FrameworkElement;
+            if (element == null || e.NewValue == null)
+                return;
+
+            foreach (var text in ((string)e.NewValue).Split(';'))
+            {
+                var match = Pattern.Match(text);
+                if (!match.Success)
+                    continue;
+                var eventInfo = d.GetType().GetEvent(match.Groups[1].Value);
+                if (eventInfo == null)
+                    continue;
+                var arguments = match.Groups[3].Value.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToArray();
+                var action = new ActionMessage(element, match.Groups[2].Value, arguments);
+                eventInfo.AddEventHandler(d, Delegate.CreateDelegate(eventInfo.EventHandlerType, action, "Invoke"));
+            }
+        }
+
+        private class ActionMessage
+        {
+            private readonly FrameworkElement element;
+            private readonly string methodName;
+            private readonly string[] arguments;
+
+            public ActionMessage(FrameworkElement element, string methodName, string[] arguments)
+            {
+                this.element = element;
+                this.methodName = methodName;
+                this.arguments = arguments;
+            }
+
+            public void Invoke(object sender, EventArgs e)
+            {
+                var target = element.DataContext;
+                if (target == null)
+                    return;
+                var method = target.GetType().GetMethods()
+                    .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == arguments.Length);
+                if (method == null)
+                    return;
+
+                var values = arguments.Select(x => x == "$source" ? sender : x == "$eventArgs" ? (object)e : x).ToArray();
+                method.Invoke(target, values);
+            }
+        }
+    }
+}
