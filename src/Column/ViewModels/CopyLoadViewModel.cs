@@ -98,7 +98,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         public int ID
         {
             get { return _ID; }
-            set { _ID = value; }
+            set { _ID = value; NotifyOfPropertyChange(() => ID); }
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         public string Description
         {
             get { return _description; }
-            set { _description = value; }
+            set { _description = value; NotifyOfPropertyChange(() => Description); }
         }
 
         /// <summary>

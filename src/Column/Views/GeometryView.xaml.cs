@@ -9,7 +9,7 @@ namespace CysaRio.ColumnDesign.Column.Views
 	public partial class GeometryView : UserControl
 	{
 		/// <summary>
-		/// The layout is empty; this constructor only loads the XAML.
+		/// The combo boxes and text boxes bind by x:Name; their handlers are attached in the XAML.
 		/// </summary>
 		public GeometryView()
 		{
