@@ -1162,6 +1162,7 @@ namespace CysaRio.ColumnDesign.Source
             if (!SerializeWrite(FilePath))
             {
                 MessageBox.Show("You must enter at least one load before you perform the design.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                errorCheck = true;
                 return;
             }
 
@@ -1173,6 +1174,7 @@ namespace CysaRio.ColumnDesign.Source
             if (nCases < 1)
             {
                 MessageBox.Show("You must enter at least one load before you perform the design.", "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                errorCheck = true;
                 return;
             }
 
@@ -1635,7 +1637,7 @@ namespace CysaRio.ColumnDesign.Source
 
             int NumElements = LArray.Count();
 
-            LArray.OrderBy(x => x.ComboID);
+            LArray = LArray.OrderBy(x => x.ComboID).ToList();
 
             if (NumElements == 0)
             {

@@ -89,8 +89,8 @@ namespace CysaRio.ColumnDesign.Source
             ControlStruct css = new ControlStruct();
             theApp.GetControlStruct(ref css);
 
-            double Width = mss.SectionWidth;
-            double Depth = mss.SectionDepth;
+            double Width = mss.SectionWidth * theApp.GetConvFactorDistance(Uss.DistanceLength);
+            double Depth = mss.SectionDepth * theApp.GetConvFactorDistance(Uss.DistanceLength);
             double cForce = theApp.GetConvFactorForce(Uss.AxialForce);
             // The moment factor is the force factor times the distance factor, so moments are
             // shown in force-length units of the chosen pair.
@@ -241,7 +241,7 @@ namespace CysaRio.ColumnDesign.Source
             // the half-dimensions.
             if (css.ColumnShape[0] == 'C')
             { //* Circular section 
-                circle(DC, 0.0, 0.0, mss.SectionWidth / 2.0, withPen);
+                circle(DC, 0.0, 0.0, Width, withPen);
             }
             else
             { //* Rectangular section 

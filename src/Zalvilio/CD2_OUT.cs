@@ -84,7 +84,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                 paras = new string[] { string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}"), 
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}"),
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}"),
-                                     string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR8, ColumnDefines.ABBR9 + "{\\super 2}"),
+                                     string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR8, ColumnDefines.ABBR9 + "{\\super 3}"),
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}") };
                 BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
                 // Stress divisor built from the force and length factors, so Fy, Es, Fc and Ec

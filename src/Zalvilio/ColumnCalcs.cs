@@ -674,7 +674,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             {
                 // Among three-character designations, those above "#10" in string order cover
                 // "#11", "#14" and "#18".
-                if (!c2in.tie.desig.Equals("#3")
+                if (c2in.tie.desig.Equals("#3")
                     && (c2in.bar.desig.Length == 3)
                     && (String.Compare(c2in.bar.desig, "#10") > 0))
                 {

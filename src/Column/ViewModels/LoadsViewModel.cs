@@ -526,8 +526,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
             var dialog = new NewEditLoadsViewModel(_windowManager, true);
             dialog.theApp = theApp;
-            // The dialog receives the row position, not the ComboID.
-            dialog.EditLoadID = LoadCaseCollection.IndexOf(SelectedLoadCaseCollection);
+            // The dialog receives the position in the stored list, not the ComboID.
+            dialog.EditLoadID = LArray.IndexOf(SelectedLoadCaseCollection);
 
             var result = CommonFunctions.OpenDialog(dialog, _windowManager, "Edit Load");
 
@@ -577,7 +577,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
             theApp.GetLoadsStruct(ref LArray);
 
-            LArray.OrderBy(x => x.ComboID);
+            LArray = LArray.OrderBy(x => x.ComboID).ToList();
 
             int ii;
 
@@ -650,7 +650,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 }
             }
 
-            LArray.OrderBy(x => x.ComboID);
+            LArray = LArray.OrderBy(x => x.ComboID).ToList();
             theApp.SetLoadsStruct(LArray);
 
             LoadCaseCollection.Clear();
@@ -688,7 +688,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 // with the count after removal.
                 int Index = LoadCaseCollection.IndexOf(SelectedLoadCaseCollection);
 
-                LArray.OrderBy(x => x.ComboID);
+                LArray = LArray.OrderBy(x => x.ComboID).ToList();
 
                 // Removal uses the selected item itself, so it matches the entry taken from the
                 // application's list.
@@ -741,7 +741,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             // reflects stored data and never the local edits.
             LoadCaseCollection.Clear();
             theApp.GetLoadsStruct(ref LArray);
-            LArray.OrderBy(x => x.ComboID);
+            LArray = LArray.OrderBy(x => x.ComboID).ToList();
 
             for (int index = 0; index < LArray.Count(); index++)
             {

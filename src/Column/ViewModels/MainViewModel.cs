@@ -225,7 +225,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                         {
                             // Cleared before printing so that later repaints do not print again.
                             IsPrintClick = false;
-                            image.Save(GlobalVariables.PrintFileName);
+                            image.Save(System.Windows.Forms.Application.StartupPath.ToString() + "\\" + GlobalVariables.PrintFileName);
                             // True sends the plot to the printer dialog; false opens a preview.
                             if (GlobalVariables.IsPrintClick == true)
                             {

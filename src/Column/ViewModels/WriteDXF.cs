@@ -72,8 +72,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			theApp.GetMaterialStruct(ref matStruct);
 			ControlStruct ctlStruct = new ControlStruct();
 			theApp.GetControlStruct(ref ctlStruct);
-			double b = matStruct.SectionWidth;
-			double h = matStruct.SectionDepth;
+			double b = matStruct.SectionWidth * theApp.GetConvFactorDistance(uStruct.DistanceLength);
+			double h = matStruct.SectionDepth * theApp.GetConvFactorDistance(uStruct.DistanceLength);
 			double force_conversion_factor = theApp.GetConvFactorForce(uStruct.AxialForce);
 			double moment_conversion_factor = theApp.GetConvFactorForce(uStruct.AxialForce) * theApp.GetConvFactorDistance(uStruct.AxialLength);
 			string strForceUnit = theApp.GetUnitAbbreviationForce(uStruct.AxialForce);
