@@ -12,8 +12,8 @@ namespace Caliburn.Micro
 {
     /// <summary>
     /// Reads "[Event E] = [Action M(args)]" messages, several separated by ';'. When E fires, M is
-    /// called on the element's DataContext with $source as the sender and $eventArgs as the
-    /// event's arguments.
+    /// called on the element's DataContext, with $source standing for the element and $eventArgs
+    /// for the event's arguments.
     /// </summary>
     public static class Message
     {
@@ -76,7 +76,7 @@ namespace Caliburn.Micro
                 if (method == null)
                     return;
 
-                var values = arguments.Select(x => x == "$source" ? sender : x == "$eventArgs" ? (object)e : x).ToArray();
+                var values = arguments.Select(x => x == "$source" ? element : x == "$eventArgs" ? (object)e : x).ToArray();
                 method.Invoke(target, values);
             }
         }

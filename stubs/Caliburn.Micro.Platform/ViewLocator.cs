@@ -40,7 +40,9 @@ namespace Caliburn.Micro
                 return;
 
             element.DataContext = viewModel;
-            foreach (var named in NamedElements(element))
+            // Listed before the conventions run, so the views they place in content controls are
+            // bound to their own models only.
+            foreach (var named in NamedElements(element).ToList())
                 ApplyConvention(named, viewModel);
 
             var aware = viewModel as IViewAware;

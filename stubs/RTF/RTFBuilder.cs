@@ -40,32 +40,6 @@ namespace RTF
     }
 
     /// <summary>
-    /// A table row: its width in percent of the text width, alignment, borders, padding in twips
-    /// and background colour.
-    /// </summary>
-    public class RTFRowDefinition
-    {
-        public int Width;
-        public RTFAlignment Alignment;
-        public RTFBorderSide Borders;
-        public int BorderWidth;
-        public Color BorderColor;
-        public Padding Padding;
-        public Color BackColor;
-
-        public RTFRowDefinition(int width, RTFAlignment alignment, RTFBorderSide borders, int borderWidth, Color borderColor, Padding padding, Color backColor)
-        {
-            Width = width;
-            Alignment = alignment;
-            Borders = borders;
-            BorderWidth = borderWidth;
-            BorderColor = borderColor;
-            Padding = padding;
-            BackColor = backColor;
-        }
-    }
-
-    /// <summary>
     /// A cell: its width in percent of the row width, text alignment, borders and padding.
     /// </summary>
     public class RTFCellDefinition
@@ -85,6 +59,21 @@ namespace RTF
             BorderWidth = borderWidth;
             BorderColor = borderColor;
             Padding = padding;
+        }
+    }
+
+    /// <summary>
+    /// A table row: the same settings as a cell, its width in percent of the text width, and the
+    /// background colour of its cells.
+    /// </summary>
+    public class RTFRowDefinition : RTFCellDefinition
+    {
+        public Color BackColor;
+
+        public RTFRowDefinition(int width, RTFAlignment alignment, RTFBorderSide borders, int borderWidth, Color borderColor, Padding padding, Color backColor)
+            : base(width, alignment, borders, borderWidth, borderColor, padding)
+        {
+            BackColor = backColor;
         }
     }
 
