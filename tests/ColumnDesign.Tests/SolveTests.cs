@@ -19,13 +19,13 @@ namespace ColumnDesign.Tests
             string report = File.ReadAllText(project.ReportFile);
             Assert.StartsWith("{\\rtf1", report);
             Assert.EndsWith("}", report);
-            Assert.Contains("LOAD ID # 2", report);
+            Assert.Contains("LOAD ID # 2    GOVERNS", report);
             Assert.Contains("COLUMN CHECK  OK", report);
             Assert.Contains("Lb/Ft{\\super 3}", report);
         }
 
         [Fact]
-        public void DesignEndsWithSectionAtLeastAsLargeAsGiven()
+        public void DesignGrowsTheSectionUntilItHoldsTheLoads()
         {
             var project = new TestProject("Sol Option = C", "Sol Option = D", "Moment At Top X = 110", "Moment At Top X = 600", "Moment at Bottom X = 110", "Moment at Bottom X = 600");
 
