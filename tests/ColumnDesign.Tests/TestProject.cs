@@ -29,7 +29,8 @@ namespace ColumnDesign.Tests
             // program would stop on its "Could not invoke Word" message box. A report file that is
             // already executable is started directly, so the report opens without a dialog.
             File.WriteAllText(ReportFile, "");
-            chmod(ReportFile, Convert.ToInt32("755", 8));
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                chmod(ReportFile, Convert.ToInt32("755", 8));
 
             App.ProgramDirectory = Folder;
             if (!App.SerializeRead(ProjectFile))
