@@ -49,7 +49,7 @@ namespace Caliburn.Micro
                     continue;
                 var arguments = match.Groups[3].Value.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToArray();
                 var action = new ActionMessage(element, match.Groups[2].Value, arguments);
-                eventInfo.AddEventHandler(d, Delegate.CreateDelegate(eventInfo.EventHandlerType, action, "Invoke"));
+                eventInfo.AddEventHandler(d, Delegate.CreateDelegate(eventInfo.EventHandlerType, action, typeof(ActionMessage).GetMethod("Invoke")));
             }
         }
 
