@@ -33,6 +33,7 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     [ComImport]
     [Guid("00020970-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeIdentifier]
     public interface Application
     {
@@ -42,6 +43,7 @@ namespace Microsoft.Office.Interop.Word
 
     [ComImport]
     [Guid("0002096C-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeIdentifier]
     [DefaultMember("Item")]
     public interface Documents : IEnumerable
@@ -58,6 +60,7 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     [ComImport]
     [Guid("0002096B-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeIdentifier]
     [DefaultMember("Name")]
     public interface _Document
