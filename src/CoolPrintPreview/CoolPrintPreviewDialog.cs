@@ -7,14 +7,13 @@ namespace CoolPrintPreview
 {
     /// <summary>
     /// Print preview window. When it is shown it renders every page of Document and draws the
-    /// first page, or the first two side by side, scaled to fit the window.
+    /// first page scaled to fit the window.
     /// </summary>
     internal class CoolPrintPreviewDialog : Form
     {
         private const int PageMargin = 10;
 
         private readonly PageImageList pages = new PageImageList();
-        private ZoomMode zoomMode = ZoomMode.FullPage;
 
         public CoolPrintPreviewDialog()
         {
@@ -37,10 +36,6 @@ namespace CoolPrintPreview
         /// </summary>
         private void RenderPages()
         {
-            pages.Clear();
-            if (Document == null)
-                return;
-
             PrintController printController = Document.PrintController;
             PreviewPrintController previewController = new PreviewPrintController();
             Document.PrintController = previewController;
@@ -49,31 +44,24 @@ namespace CoolPrintPreview
 
             foreach (PreviewPageInfo page in previewController.GetPreviewPageInfo())
                 pages.Add(page.Image);
-            zoomMode = pages.Count > 1 ? ZoomMode.TwoPages : ZoomMode.FullPage;
             Invalidate();
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            int count = Math.Min(pages.Count, zoomMode == ZoomMode.TwoPages ? 2 : 1);
-            if (count == 0)
-                return;
 
-            // Each page gets an equal share of the width and keeps its own proportions.
-            int slotWidth = (ClientSize.Width - PageMargin * (count + 1)) / count;
+            // The page keeps its own proportions.
+            Image image = pages[0];
+            int slotWidth = ClientSize.Width - 2 * PageMargin;
             int slotHeight = ClientSize.Height - 2 * PageMargin;
-            for (int i = 0; i < count; i++)
-            {
-                Image image = pages[i];
-                double scale = Math.Min((double)slotWidth / image.Width, (double)slotHeight / image.Height);
-                int width = (int)(image.Width * scale);
-                int height = (int)(image.Height * scale);
-                Rectangle bounds = new Rectangle(PageMargin + i * (slotWidth + PageMargin) + (slotWidth - width) / 2, PageMargin + (slotHeight - height) / 2, width, height);
-                e.Graphics.FillRectangle(Brushes.White, bounds);
-                e.Graphics.DrawImage(image, bounds);
-                e.Graphics.DrawRectangle(Pens.Black, bounds);
-            }
+            double scale = Math.Min((double)slotWidth / image.Width, (double)slotHeight / image.Height);
+            int width = (int)(image.Width * scale);
+            int height = (int)(image.Height * scale);
+            Rectangle bounds = new Rectangle(PageMargin + (slotWidth - width) / 2, PageMargin + (slotHeight - height) / 2, width, height);
+            e.Graphics.FillRectangle(Brushes.White, bounds);
+            e.Graphics.DrawImage(image, bounds);
+            e.Graphics.DrawRectangle(Pens.Black, bounds);
         }
     }
 }

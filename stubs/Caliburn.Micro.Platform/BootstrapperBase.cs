@@ -22,7 +22,6 @@ namespace Caliburn.Micro
     public abstract class BootstrapperBase
     {
         private readonly bool useApplication;
-        private bool isInitialized;
 
         protected BootstrapperBase(bool useApplication = true)
         {
@@ -31,10 +30,6 @@ namespace Caliburn.Micro
 
         public void Initialize()
         {
-            if (isInitialized)
-                return;
-            isInitialized = true;
-
             PlatformProvider.Current = new XamlPlatformProvider();
             AssemblySource.Instance.Add(GetType().Assembly);
             Configure();

@@ -21,8 +21,6 @@ namespace Caliburn.Micro
                 viewName = viewName.Substring(0, viewName.Length - "Model".Length);
 
             var viewType = modelType.Assembly.GetType(viewName);
-            if (viewType == null)
-                return new TextBlock { Text = "Cannot find view for " + modelType.FullName };
             return (UIElement)System.Activator.CreateInstance(viewType);
         }
     }
@@ -64,7 +62,7 @@ namespace Caliburn.Micro
 
         /// <summary>
         /// Button: Click calls the method of its name. ContentControl: shows the view of the model
-        /// in the property of its name. TextBox, TextBlock, Label, CheckBox: bind Text, Content or
+        /// in the property of its name. TextBox, Label, CheckBox: bind Text, Content or
         /// IsChecked to that property. ComboBox: ItemsSource to that property and SelectedItem to
         /// "Selected" + its name. A binding already set in the XAML is kept.
         /// </summary>
@@ -96,8 +94,6 @@ namespace Caliburn.Micro
             }
             else if (element is TextBox)
                 BindIfFree(element, TextBox.TextProperty, name, property.CanWrite ? BindingMode.TwoWay : BindingMode.OneWay);
-            else if (element is TextBlock)
-                BindIfFree(element, TextBlock.TextProperty, name, BindingMode.OneWay);
             else if (element is Label)
                 BindIfFree(element, ContentControl.ContentProperty, name, BindingMode.OneWay);
             else if (element is CheckBox)

@@ -168,10 +168,6 @@ namespace RTF
         {
             if ((style & System.Drawing.FontStyle.Bold) != 0)
                 body.Append("\\b ");
-            if ((style & System.Drawing.FontStyle.Italic) != 0)
-                body.Append("\\i ");
-            if ((style & System.Drawing.FontStyle.Underline) != 0)
-                body.Append("\\ul ");
             return this;
         }
 
@@ -184,7 +180,7 @@ namespace RTF
         {
             int rowWidth = TextWidth * row.Width / 100;
             body.Append("\\trowd\\trgaph0");
-            body.Append(row.Alignment == RTFAlignment.AlignCenter ? "\\trqc" : row.Alignment == RTFAlignment.AlignRight ? "\\trqr" : "\\trql");
+            body.Append(row.Alignment == RTFAlignment.AlignCenter ? "\\trqc" : "\\trql");
             if (heading)
                 body.Append("\\trhdr");
             AppendPadding("trpadd", row.Padding);

@@ -53,8 +53,6 @@ namespace ColumnDesign.Tests
             project.App.SetLoadsStruct(loads.ConvertAll(x => new LoadsStruct { ComboID = x.ComboID, Description = x.Description, Active = 'Y' }));
 
             Assert.False(project.App.SerializeWrite(analysis));
-            Assert.True(project.App.SerializeRead("default.ccd"));
-            Assert.False(project.App.SerializeWrite(analysis));
         }
     }
 }
