@@ -35,18 +35,11 @@ namespace Caliburn.Micro
 
         private static void OnAttachChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var element = d as FrameworkElement;
-            if (element == null || e.NewValue == null)
-                return;
-
+            var element = (FrameworkElement)d;
             foreach (var text in ((string)e.NewValue).Split(';'))
             {
                 var match = Pattern.Match(text);
-                if (!match.Success)
-                    continue;
                 var eventInfo = d.GetType().GetEvent(match.Groups[1].Value);
-                if (eventInfo == null)
-                    continue;
                 var arguments = match.Groups[3].Value.Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToArray();
                 var action = new ActionMessage(element, match.Groups[2].Value, arguments);
                 eventInfo.AddEventHandler(d, Delegate.CreateDelegate(eventInfo.EventHandlerType, action, typeof(ActionMessage).GetMethod("Invoke")));
@@ -69,12 +62,8 @@ namespace Caliburn.Micro
             public void Invoke(object sender, EventArgs e)
             {
                 var target = element.DataContext;
-                if (target == null)
-                    return;
                 var method = target.GetType().GetMethods()
-                    .FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == arguments.Length);
-                if (method == null)
-                    return;
+                    .First(x => x.Name == methodName && x.GetParameters().Length == arguments.Length);
 
                 var values = arguments.Select(x => x == "$source" ? element : x == "$eventArgs" ? (object)e : x).ToArray();
                 method.Invoke(target, values);

@@ -33,19 +33,14 @@ namespace Caliburn.Micro
         /// </summary>
         public static void Bind(object viewModel, UIElement view, object context)
         {
-            var element = view as FrameworkElement;
-            if (element == null)
-                return;
-
+            var element = (FrameworkElement)view;
             element.DataContext = viewModel;
             // Listed before the conventions run, so the views they place in content controls are
             // bound to their own models only.
             foreach (var named in NamedElements(element).ToList())
                 ApplyConvention(named, viewModel);
 
-            var aware = viewModel as IViewAware;
-            if (aware != null)
-                aware.AttachView(view, context);
+            ((IViewAware)viewModel).AttachView(view, context);
         }
 
         private static IEnumerable<FrameworkElement> NamedElements(DependencyObject parent)
@@ -86,8 +81,6 @@ namespace Caliburn.Micro
             if (element.GetType() == typeof(ContentControl))
             {
                 var child = property.GetValue(viewModel, null);
-                if (child == null)
-                    return;
                 var childView = ViewLocator.LocateForModel(child, null);
                 Bind(child, childView, null);
                 ((ContentControl)element).Content = childView;

@@ -35,7 +35,7 @@ namespace Caliburn.Micro
             ViewModelBinder.Bind(rootModel, view, context);
             var window = EnsureWindow(rootModel, view, isDialog);
 
-            if (rootModel is IHaveDisplayName && BindingOperations.GetBinding(window, Window.TitleProperty) == null)
+            if (rootModel is IHaveDisplayName)
                 window.SetBinding(Window.TitleProperty, new Binding("DisplayName") { Source = rootModel, Mode = BindingMode.OneWay });
 
             if (settings != null)
@@ -53,10 +53,7 @@ namespace Caliburn.Micro
 
         protected virtual Window EnsureWindow(object model, object view, bool isDialog)
         {
-            var window = view as Window;
-            if (window == null)
-                window = new Window { Content = view, SizeToContent = SizeToContent.WidthAndHeight };
-            return window;
+            return new Window { Content = view, SizeToContent = SizeToContent.WidthAndHeight };
         }
     }
 }

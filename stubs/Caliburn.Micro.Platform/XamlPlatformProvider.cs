@@ -1,5 +1,5 @@
 // Stand-in for the WPF platform part of Caliburn.Micro (not served by any registry): the
-// platform provider that lets Caliburn.Micro.Core run on the WPF dispatcher and close windows.
+// platform provider that lets Caliburn.Micro.Core run on the WPF dispatcher and close dialogs.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,7 +14,7 @@ namespace Caliburn.Micro
     {
         private static Dispatcher Dispatcher
         {
-            get { return Application.Current != null ? Application.Current.Dispatcher : Dispatcher.CurrentDispatcher; }
+            get { return Application.Current.Dispatcher; }
         }
 
         public bool InDesignMode
@@ -52,14 +52,7 @@ namespace Caliburn.Micro
 
         public void ExecuteOnFirstLoad(object view, Action<object> handler)
         {
-            var element = view as FrameworkElement;
-            if (element == null)
-                return;
-            if (element.IsLoaded)
-            {
-                handler(element);
-                return;
-            }
+            var element = (FrameworkElement)view;
             RoutedEventHandler loaded = null;
             loaded = (s, e) =>
             {
@@ -71,9 +64,7 @@ namespace Caliburn.Micro
 
         public void ExecuteOnLayoutUpdated(object view, Action<object> handler)
         {
-            var element = view as FrameworkElement;
-            if (element == null)
-                return;
+            var element = (FrameworkElement)view;
             EventHandler updated = null;
             updated = (s, e) =>
             {
@@ -84,24 +75,15 @@ namespace Caliburn.Micro
         }
 
         /// <summary>
-        /// Closes the window that holds the model's view: a dialog through its DialogResult, which
-        /// ShowDialog then returns, any other window through Close.
+        /// Closes the dialog that holds the model's view through its DialogResult, which ShowDialog
+        /// then returns.
         /// </summary>
         public Func<CancellationToken, Task> GetViewCloseAction(object viewModel, ICollection<object> views, bool? dialogResult)
         {
             return token =>
             {
                 foreach (var view in views)
-                {
-                    var window = view as Window ?? Window.GetWindow(view as DependencyObject);
-                    if (window == null)
-                        continue;
-                    if (dialogResult != null)
-                        window.DialogResult = dialogResult;
-                    else
-                        window.Close();
-                    break;
-                }
+                    Window.GetWindow((DependencyObject)view).DialogResult = dialogResult;
                 return Task.FromResult(true);
             };
         }
