@@ -106,7 +106,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
 
                 // A line starting with '*' selects the section. Keys seen before any known header
                 // fall to the default case and are ignored.
-                if (Convert.ToBoolean(LineRead[0] == '*'))
+                if (Convert.ToBoolean(LineRead.Length > 0 && LineRead[0] == '*'))
                 {
                     if (LineRead.Equals(ColumnDefines.InputHeaders[0]))
                     {//*UNITS

@@ -83,6 +83,9 @@ namespace CysaRio.ColumnDesign.Zalvilio
                     {
                         step = xm;
                         prevStep = step;
+                        // No step is interpolated on this pass, so the test below keeps the
+                        // bisection rather than an earlier pass's num and den.
+                        num = den = 0.0;
                     }
                     else if (xa != xc)
                     {

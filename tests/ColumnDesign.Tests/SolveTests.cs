@@ -54,5 +54,19 @@ namespace ColumnDesign.Tests
 
             Assert.Equal(warning, calcs.gMessageText);
         }
+
+        [Fact]
+        public void AnalysisFileReadsPastEmptyLines()
+        {
+            var project = new TestProject();
+            string path = project.Folder + "\\Analysis.ccd";
+            Assert.True(project.App.SerializeWrite(path));
+            File.WriteAllText(path, File.ReadAllText(path).Replace("*****CONTROL DATA*****", "\n*****CONTROL DATA*****"));
+            var calcs = new ColumnCalcs { theApp = project.App };
+
+            Assert.True(calcs.ReadInputFile(project.Folder));
+
+            Assert.Equal("T", calcs.c2in.type);
+        }
     }
 }
