@@ -85,6 +85,8 @@ namespace CysaRio.ColumnDesign.Source
                 {
                     case DialogResult.Yes:
                         OnSaveDocument(SelectedCCDFile, false);
+                        // A cancelled Save As leaves the flag set, and the project stays open.
+                        if (InputDataWasModified) return;
                         InputDataWasModified = false;
                         SolutionAchieved = false;
                         break;
@@ -143,6 +145,7 @@ namespace CysaRio.ColumnDesign.Source
                 {
                     case DialogResult.Yes:
                         OnSaveDocument(SelectedCCDFile, false);
+                        if (InputDataWasModified) return false;
                         break;
 
                     case DialogResult.Cancel:
@@ -190,7 +193,7 @@ namespace CysaRio.ColumnDesign.Source
 
         internal bool SerializeRead(string path)
         {
-            StreamReader scanStream;
+            StreamReader scanStream = null;
             try
             {
                 scanStream = File.OpenText(path);
@@ -227,6 +230,8 @@ namespace CysaRio.ColumnDesign.Source
             }
             catch (Exception e)
             {
+                // A value that fails to parse ends the read here, so the file is closed here too.
+                if (scanStream != null) scanStream.Close();
                 ExceptionHelper.ExceptionTrack(e);
                 return false;
             }
@@ -757,10 +762,10 @@ namespace CysaRio.ColumnDesign.Source
                 {
                     buffer = reader.ReadLine();
 
-                    // Any line containing '*' is treated as a section header. An unrecognized
+                    // Any line starting with '*' is treated as a section header. An unrecognized
                     // header leaves flag at the previous section, so the lines that follow are
                     // still read into that section.
-                    if (buffer.Contains('*'))
+                    if (buffer.StartsWith("*"))
                     {
                         if (string.Compare(buffer, ColumnDefines.InputHeaders[0]) == 0)
                         {

@@ -68,9 +68,8 @@ namespace CysaRio.ColumnDesign.Source
             string sLabel = "";
             horiz = _horiz;
             vert = _vert;
-            // Both operands are int, so this is integer division: 800 by 600 gives 1, and 600 by
-            // 800 gives 0, which collapses every x coordinate to the window offset.
-            aspect = horiz / vert;
+            // Divided as doubles: 800 by 600 gives 1.33, and 600 by 800 gives 0.75.
+            aspect = horiz / (double)vert;
             double maxX, maxAxialForce;
             double minAxialForce;
             double minMoment;
@@ -309,7 +308,7 @@ namespace CysaRio.ColumnDesign.Source
                 else if (Convert.ToBoolean(xlen))
                 {
                     xscale = yscale = hrange / xlen * 0.85;
-                    xscl = yscale = hrange / xlen;
+                    xscl = yscl = hrange / xlen;
                 }
             }
             else

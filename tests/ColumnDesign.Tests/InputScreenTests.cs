@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CysaRio.BeamDesign;
 using CysaRio.ColumnDesign.Column.ViewModels;
 using CysaRio.ColumnDesign.Source;
 using Xunit;
@@ -125,6 +126,12 @@ namespace ColumnDesign.Tests
             Assert.Equal("Copy of Load 1", copy.Description);
             Assert.Contains("ID", notified);
             Assert.Contains("Description", notified);
+        }
+
+        [Fact]
+        public void CombinationLabelKeepsTheSignOfItsFirstTerm()
+        {
+            Assert.Equal("-1W + 0.9R", CommonFunctions.TextConcat(0, 0, -1, 0, 0.9));
         }
     }
 }

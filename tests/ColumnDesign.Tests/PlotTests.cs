@@ -48,13 +48,13 @@ namespace ColumnDesign.Tests
             return (T)typeof(ConcreteColumnApp).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
         }
 
-        private static Bitmap Draw(ConcreteColumnApp app)
+        private static Bitmap Draw(ConcreteColumnApp app, int width = 1600)
         {
-            var image = new Bitmap(1600, 1600);
+            var image = new Bitmap(width, 1600);
             using (var g = Graphics.FromImage(image))
             {
                 g.Clear(Color.White);
-                new DrawCtrl(app).DrawPlot(g, 1600, 1600);
+                new DrawCtrl(app).DrawPlot(g, width, 1600);
             }
             return image;
         }
@@ -84,6 +84,14 @@ namespace ColumnDesign.Tests
 
             Assert.True(Count(image, new Rectangle(352, 0, 896, 1400), Color.Red) > 500);
             Assert.True(Count(image, new Rectangle(0, 160, 352, 1080), Color.Black) > 500);
+        }
+
+        [Fact]
+        public void DiagramSpreadsAcrossAWindowNarrowerThanItIsTall()
+        {
+            var image = Draw(SolveAndPlot(), 800);
+
+            Assert.True(Count(image, new Rectangle(480, 0, 100, 1400), Color.Red) > 200);
         }
 
         [Fact]

@@ -610,7 +610,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// </summary>
 		public void TDesignationCmbComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
+			if (!OnInitDialogExecuting) theApp.InputDataWasModified = true;
 			OnSelchangeTieDesignation();
 			OnOK();
 		}
@@ -622,7 +622,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
 		public void SolveForTensionComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
+			if (!OnInitDialogExecuting) theApp.InputDataWasModified = true;
 			// Index 0 ("Yes") means solve for the bar tension, which makes the extreme bar tension
 			// editable.
 			if (SolveForTension.IndexOf(SelectedSolveForTension) == 0)
@@ -638,7 +638,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
 		public void BDesignationComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
+			if (!OnInitDialogExecuting) theApp.InputDataWasModified = true;
 			OnSelchangeBarDesignation();
 			OnOK();
 		}

@@ -95,7 +95,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
         public void FileCloseClick()
         {
-            // Every branch ends the process with exit code 110. Only a Yes answer saves first.
+            // Every branch ends the process with exit code 110, except a Yes whose Save As is
+            // cancelled, which keeps the project open. Only a Yes answer saves first.
             if (theApp.InputDataWasModified)
             {
                 string messageBoxText = "Do you want to save the changes to the current project Before Exit?";
@@ -105,6 +106,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 if (result == System.Windows.Forms.DialogResult.Yes)
                 {
                     theApp.OnSaveDocument(theApp.SelectedCCDFile, false);
+                    if (theApp.InputDataWasModified)
+                        return;
                     Environment.Exit(110);
                 }
                 else
@@ -137,9 +140,11 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             {
                 case MessageBoxResult.Yes:
                     // Writes the current project data to Default.ccd in the program directory.
+                    // That saves the project itself only when it is the new project read from it.
                     var path = string.Format("{0}\\Default.ccd", theApp.ProgramDirectory);
                     theApp.SerializeWrite(path);
-                    theApp.InputDataWasModified = false;
+                    if (theApp.SelectedCCDFile.Contains("default.ccd"))
+                        theApp.InputDataWasModified = false;
                     break;
                 case MessageBoxResult.No:
                     break;

@@ -295,14 +295,14 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		}
 
 		/// <summary>
-		/// Marks the input modified even during initialisation, before the guard. A rectangle with
-		/// a spiral type is rejected by reverting the shape to the text the combo box still shows.
+		/// Marks the input modified, except during initialisation. A rectangle with a spiral type
+		/// is rejected by reverting the shape to the text the combo box still shows.
 		/// </summary>
 		public void ColumnShapeComboBoxSelectionChanged(object sender)
 		{
 			var thisCombo = sender as ComboBox;
-			theApp.InputDataWasModified = true;
 			if (OnInitDialogExecuting) return;
+			theApp.InputDataWasModified = true;
 			if (ColumnShape.IndexOf(SelectedColumnShape) == 1 &&
 				ColumnType.IndexOf(SelectedColumnType) == 0)
 			{
@@ -318,8 +318,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
 		public void OutputComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
 			if (OnInitDialogExecuting) return;
+			theApp.InputDataWasModified = true;
 			OnOkControlData();
 
 		}
@@ -330,8 +330,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// </summary>
 		public void ColumnTypeComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
 			if (OnInitDialogExecuting) return;
+			theApp.InputDataWasModified = true;
 			if (ColumnShape.IndexOf(SelectedColumnShape) == 1 &&
 				ColumnType.IndexOf(SelectedColumnType) == 0)
 			{
@@ -345,16 +345,16 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
 		public void LoadsFromAnalysisComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
 			if (OnInitDialogExecuting) return;
+			theApp.InputDataWasModified = true;
 			OnOkControlData();
 			
 		}
 
 		public void SolutionOptionsComboBoxSelectionChanged(object sender)
 		{
-			theApp.InputDataWasModified = true;
 			if (OnInitDialogExecuting) return;
+			theApp.InputDataWasModified = true;
 			OnOkControlData();
 		}
 

@@ -216,18 +216,23 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             MStruct.ClearCover = ClearCover;
             MStruct.ConcreteStrength = ConcreteStrength;
             MStruct.ConcreteWeight = ConcreteWeight;
-            // If the width text does not parse, TryParse writes 0 into the stored width rather
-            // than leaving the old value.
-            double.TryParse(SectionWidth, out MStruct.SectionWidth);
+            // Width or depth text that does not parse is refused, as in the numeric fields, so
+            // no 0 is stored for it.
+            if (!double.TryParse(SectionWidth, out MStruct.SectionWidth))
+            {
+                MessageBox.Show("Please Enter Correct Input", "Error", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                return false;
+            }
             // Only shape "R" has a separate depth. Every other shape stores the width as the depth
             // as well, so the depth field's text is ignored for those shapes.
             if (CStruct.ColumnShape != "R")
             {
                 double.TryParse(SectionWidth, out MStruct.SectionDepth);
             }
-            else
+            else if (!double.TryParse(SectionDepth, out MStruct.SectionDepth))
             {
-                double.TryParse(SectionDepth, out MStruct.SectionDepth);
+                MessageBox.Show("Please Enter Correct Input", "Error", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                return false;
             }
 
             MStruct.IncrementLength = IncrementLength;

@@ -339,7 +339,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 				else if (Convert.ToBoolean(w))
 				{
 					yscale = xscale = (((double)hrange) / w) * .85;
-					a = yscale = (((double)hrange) / w);
+					a = b = (((double)hrange) / w);
 				}
 			}
 

@@ -60,32 +60,33 @@ namespace CysaRio.BeamDesign
             }
 
             // Later terms take their sign from the " + " or " - " separator and print the absolute
-            // value, so the sign never appears twice.
+            // value, so the sign never appears twice. A first term has no separator and takes a
+            // bare "-" when it is negative.
             if (live != 0)
             {
                 result += string.Format("{0}{1}L",
-                                            result.Length > 0 ? (live > 0 ? " + " : " - ") : "",
+                                            result.Length > 0 ? (live > 0 ? " + " : " - ") : (live > 0 ? "" : "-"),
                                             Math.Abs(live));
             }
 
             if (wind != 0)
             {
                 result += string.Format("{0}{1}W",
-                                            result.Length > 0 ? (wind > 0 ? " + " : " - ") : "",
+                                            result.Length > 0 ? (wind > 0 ? " + " : " - ") : (wind > 0 ? "" : "-"),
                                             Math.Abs(wind));
             }
 
             if (earthquake != 0)
             {
                 result += string.Format("{0}{1}E",
-                                            result.Length > 0 ? (earthquake > 0 ? " + " : " - ") : "",
+                                            result.Length > 0 ? (earthquake > 0 ? " + " : " - ") : (earthquake > 0 ? "" : "-"),
                                             Math.Abs(earthquake));
             }
 
             if (roof != 0)
             {
                 result += string.Format("{0}{1}R",
-                                            result.Length > 0 ? (roof > 0 ? " + " : " - ") : "",
+                                            result.Length > 0 ? (roof > 0 ? " + " : " - ") : (roof > 0 ? "" : "-"),
                                             Math.Abs(roof));
             }
 
