@@ -26,10 +26,10 @@ namespace CysaRio.ColumnDesign.Helper
         {
             var trace = new StackTrace(ex, true);
             var items = trace.GetFrames();
-            String Trackfile1;
+            String message;
             foreach (var item in items)
             {
-                Trackfile1 = String.Format(
+                message = String.Format(
                          "File Name: {0}\n" +
                          " Method: {1}\n" +
                          "(Line: {2}, Column: {3})\n" +
@@ -37,10 +37,10 @@ namespace CysaRio.ColumnDesign.Helper
                           item.GetFileName(), item.GetMethod().Name, item.GetFileLineNumber(), item.GetFileColumnNumber(),
                          ex.Message);
 
-                System.Console.WriteLine(Trackfile1);
+                System.Console.WriteLine(message);
                 if (item.GetFileLineNumber() != 0 && item.GetFileColumnNumber() != 0)
                 {
-                    System.Windows.Forms.MessageBox.Show(Trackfile1, GlobalVariables.MsgCaption + "Exception Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(message, GlobalVariables.MsgCaption + "Exception Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     break;
                 }
             }

@@ -122,7 +122,7 @@ namespace CysaRio.ColumnDesign.Source
         public double BdbRatioX { get; set; }
         public double BdbRatioY { get; set; }
         public double BdsRatioX { get; set; }
-        public double BdsRatioy { get; set; }
+        public double BdsRatioY { get; set; }
         public double PuPcRatioX { get; set; }
         public double PuPcRatioY { get; set; }
         public double NonSwayAxial { get; set; }

@@ -115,12 +115,12 @@ namespace CysaRio.ColumnDesign.Source
             OnOpenDocument(SelectedCCDFile, true);
         }
 
-        internal bool OnOpenDocument(string SelectedCCDFile, bool p)
+        internal bool OnOpenDocument(string SelectedCCDFile, bool noPrompt)
         {
-            if (p && SelectedCCDFile.Length > 0)
+            if (noPrompt && SelectedCCDFile.Length > 0)
             {
-                // With p set and a path given, the file loads directly without a dialog. This is
-                // how a new project loads default.ccd.
+                // With noPrompt set and a path given, the file loads directly without a dialog.
+                // This is how a new project loads default.ccd.
                 if (!SerializeRead(SelectedCCDFile))
                 {
                     return false;
@@ -237,12 +237,12 @@ namespace CysaRio.ColumnDesign.Source
             }
         }
 
-        internal void OnSaveDocument(string selectedCCDFile, bool p)
+        internal void OnSaveDocument(string selectedCCDFile, bool noPrompt)
         {
-            if (p)
+            if (noPrompt)
             {
-                // With p set, the file is written straight to the given path with no prompt and no
-                // change to the modified flag.
+                // With noPrompt set, the file is written straight to the given path with no
+                // prompt and no change to the modified flag.
                 SerializeWrite(selectedCCDFile);
                 return;
             }
@@ -295,9 +295,9 @@ namespace CysaRio.ColumnDesign.Source
             try
             {
                 StreamWriter writer = new StreamWriter(new FileStream(path, FileMode.Create));
-                bool unstableFileWrite = WriteInputDataFile(writer);
+                bool hasLoads = WriteInputDataFile(writer);
                 writer.Close();
-                return unstableFileWrite;
+                return hasLoads;
             }
             catch (Exception e)
             {
@@ -309,7 +309,7 @@ namespace CysaRio.ColumnDesign.Source
         private bool WriteInputDataFile(StreamWriter writer)
         {
             string buffer = "";
-            bool helperBool = true;
+            bool allLoadsZero = true;
 
             //Input Header
             buffer = string.Format("{0}", ColumnDefines.InputHeaders[0]);
@@ -518,7 +518,7 @@ namespace CysaRio.ColumnDesign.Source
                 LStruct = ColumnDefines.CLoadsArray[i];
                 double PuPcRatioX = LStruct.PuPcRatioX;
                 double PuPcRatioY = LStruct.PuPcRatioY;
-                double BdsRatioy = LStruct.BdsRatioy;
+                double BdsRatioY = LStruct.BdsRatioY;
                 double BdsRatioX = LStruct.BdsRatioX;
                 double TopMomX = LStruct.SBottomMomX;
                 double BotMomX = LStruct.SBottomMomY;
@@ -536,7 +536,7 @@ namespace CysaRio.ColumnDesign.Source
                 {
                     PuPcRatioX = 0;
                     PuPcRatioY = 0;
-                    BdsRatioy = 0;
+                    BdsRatioY = 0;
                     BdsRatioX = 0;
                     TopMomX = 0;
                     BotMomX = 0;
@@ -554,7 +554,7 @@ namespace CysaRio.ColumnDesign.Source
                     if (SlStruct.BracedX == "N" && SlStruct.BracedY == "Y") 
                     {
                         PuPcRatioY = 0;
-                        BdsRatioy = 0;
+                        BdsRatioY = 0;
                         BotMomX = 0;
                         BotMomY = 0;
                         TransY = 0;
@@ -571,7 +571,7 @@ namespace CysaRio.ColumnDesign.Source
                     {
                         PuPcRatioX = 0;
                         PuPcRatioY = 0;
-                        BdsRatioy = 0;
+                        BdsRatioY = 0;
                         BdsRatioX = 0;
                         TopMomX = 0;
                         BotMomX = 0;
@@ -583,18 +583,18 @@ namespace CysaRio.ColumnDesign.Source
                     }
                 }
 
-                if (helperBool)
+                if (allLoadsZero)
                 {
-                    // helperBool stays true only while every combination so far has all-zero axial
-                    // loads and moments. After the first nonzero one it stays false. With no
+                    // allLoadsZero stays true only while every combination so far has all-zero
+                    // axial loads and moments. After the first nonzero one it stays false. With no
                     // combinations it remains true, so this method returns false.
                     if (!Convert.ToBoolean(LStruct.NonSwayAxial) && !Convert.ToBoolean(LStruct.TopMomX) && !Convert.ToBoolean(LStruct.TopMomY) && !Convert.ToBoolean(LStruct.BottomMomX) && !Convert.ToBoolean(LStruct.BottomMomY) && !Convert.ToBoolean(SwayAxial) && !Convert.ToBoolean(TopMomY) && !Convert.ToBoolean(BotMomY) && !Convert.ToBoolean(TopMomX) && !Convert.ToBoolean(BotMomX))
                     {
-                        helperBool = true;
+                        allLoadsZero = true;
                     }
                     else
                     {
-                        helperBool = false;
+                        allLoadsZero = false;
                     }
                 }    
 
@@ -623,7 +623,7 @@ namespace CysaRio.ColumnDesign.Source
                 writer.WriteLine(buffer);
 
                 buffer = "";
-                buffer = string.Format("{0} = {1}", ColumnDefines.InputLoads[6], BdsRatioy);
+                buffer = string.Format("{0} = {1}", ColumnDefines.InputLoads[6], BdsRatioY);
                 writer.WriteLine(buffer);
 
                 buffer = "";
@@ -740,7 +740,7 @@ namespace CysaRio.ColumnDesign.Source
 
             // The return value reports whether any load is nonzero, not whether the write
             // succeeded.
-            if (helperBool)
+            if (allLoadsZero)
             {
                 return false;
             }
@@ -1033,7 +1033,7 @@ namespace CysaRio.ColumnDesign.Source
                                 }
                                 else if (string.Compare(buffer, ColumnDefines.InputLoads[6].Trim()) == 0)
                                 {
-                                    LStruct.BdsRatioy = double.Parse(Equals);
+                                    LStruct.BdsRatioY = double.Parse(Equals);
                                 }
                                 else if (string.Compare(buffer, ColumnDefines.InputLoads[7].Trim()) == 0)
                                 {
@@ -1311,9 +1311,9 @@ namespace CysaRio.ColumnDesign.Source
         {
             bool optionsAccepted = false;
 
-            PlotOptionsViewModel ModelOptionStruct = new PlotOptionsViewModel(this);
+            PlotOptionsViewModel viewModel = new PlotOptionsViewModel(this);
 
-            optionsAccepted = CommonFunctions.OpenDialog(ModelOptionStruct, _windowManager, "Plot Options");
+            optionsAccepted = CommonFunctions.OpenDialog(viewModel, _windowManager, "Plot Options");
 
             if (optionsAccepted)
             {

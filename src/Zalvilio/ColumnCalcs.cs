@@ -79,7 +79,6 @@ namespace CysaRio.ColumnDesign.Zalvilio
             System.IO.StreamReader InputFile;
             string FullPath;
             string LineRead;
-            string Value;
             int LoadNum = 0;
             int SubHeaderMarker = 0;
             double temp;

@@ -30,12 +30,12 @@ namespace CysaRio.ColumnDesign.Zalvilio
 				ColumnCalcsObj.ld[lc].pts[pointIndex] = new PTS_STR();
 			}
 
-			PTS_STR[] therePointsAre = ColumnCalcsObj.ld[lc].pts;
+			PTS_STR[] pts = ColumnCalcsObj.ld[lc].pts;
 			double topBraced, topSway, botBraced, botSway;
 
 			// Both points carry the same axial load, the negated sum of the two axial components
 			// of this load case.
-			therePointsAre[0].pm0.p = therePointsAre[1].pm0.p =  - (ColumnCalcsObj.c2in.load[lc].axial[0] + ColumnCalcsObj.c2in.load[lc].axial[1]);
+			pts[0].pm0.p = pts[1].pm0.p =  - (ColumnCalcsObj.c2in.load[lc].axial[0] + ColumnCalcsObj.c2in.load[lc].axial[1]);
 
 			hasMoment[0] = 0;
 			hasMoment[1] = 0;
@@ -139,27 +139,27 @@ namespace CysaRio.ColumnDesign.Zalvilio
 				// above 1.
 				if(prop.Slender[0] == 1 && ColumnCalcsObj.c2in.kl.braced[0] == "Y" || prop.Slender[0] > 1)
 				{
-					therePointsAre[0].active = 1;
-					therePointsAre[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
+					pts[0].active = 1;
+					pts[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
 
 					if(prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1)
 					{
-						therePointsAre[1].active = 1;
-						therePointsAre[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+						pts[1].active = 1;
+						pts[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 
 					}
 				}
 
 				else
 				{
-					therePointsAre[0].active = 1;
-					therePointsAre[0].pm0.m[0] = 0.0;
+					pts[0].active = 1;
+					pts[0].pm0.m[0] = 0.0;
 
 					if(prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1)
 					{
 						// Here the second-axis minimum goes onto point 0, next to a zero
 						// first-axis moment, instead of onto point 1.
-						therePointsAre[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+						pts[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 					}
 				}
 			}
@@ -168,60 +168,60 @@ namespace CysaRio.ColumnDesign.Zalvilio
 			// needed. A slender axis 1 gets its own point carrying only its minimum moment.
 			if(Convert.ToBoolean(hasMoment[0]) && !Convert.ToBoolean(hasMoment[1]))
 			{
-				therePointsAre[0].active = 1;
+				pts[0].active = 1;
 
 				if(momentTop[0] >= momentBot[0])
 				{
-					therePointsAre[0].pm0.m[0] = momentTop[0];
+					pts[0].pm0.m[0] = momentTop[0];
 
 				}
 				else
 				{
-					therePointsAre[0].pm0.m[0] = momentBot[0];
+					pts[0].pm0.m[0] = momentBot[0];
 
 				}
 
 				if(prop.Slender[0] == 1 && ColumnCalcsObj.c2in.kl.braced[0] == "Y" || prop.Slender[0] > 1)
 				{
-					if(therePointsAre[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
+					if(pts[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
 					{
-						therePointsAre[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
+						pts[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
 					}
 				}
 
 				if(prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1)
 				{
-					therePointsAre[1].active = 1;
-					therePointsAre[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+					pts[1].active = 1;
+					pts[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 				}
 			}
 
 			if(!Convert.ToBoolean(hasMoment[0]) && Convert.ToBoolean(hasMoment[1]))
 			{
-				therePointsAre[0].active = 1;
+				pts[0].active = 1;
 
 				if(momentTop[1] >= momentBot[1])
 				{
-					therePointsAre[0].pm0.m[1] = momentTop[1];
+					pts[0].pm0.m[1] = momentTop[1];
 
 				}
 				else
 				{
-					therePointsAre[0].pm0.m[1] = momentBot[1];
+					pts[0].pm0.m[1] = momentBot[1];
 				}
 
 				if(prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1)
 				{
-					if(therePointsAre[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
+					if(pts[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
 					{
-						therePointsAre[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+						pts[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 					}
 				}
 
 				if(prop.Slender[0] == 1 && ColumnCalcsObj.c2in.kl.braced[0] == "Y" || prop.Slender[0] > 1)
 				{
-					therePointsAre[1].active = 1;
-					therePointsAre[1].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
+					pts[1].active = 1;
+					pts[1].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
 
 				}
 			}
@@ -232,61 +232,61 @@ namespace CysaRio.ColumnDesign.Zalvilio
 			{
 				if(momentTop[0] >= momentBot[0] && momentTop[1] >= momentBot[1])
 				{
-					therePointsAre[0].active = 1;
-					therePointsAre[0].pm0.m[0] = momentTop[0];
-					therePointsAre[0].pm0.m[1] = momentTop[1];
+					pts[0].active = 1;
+					pts[0].pm0.m[0] = momentTop[0];
+					pts[0].pm0.m[1] = momentTop[1];
 
 					if(prop.Slender[0] == 1 && ColumnCalcsObj.c2in.kl.braced[0] == "Y" || prop.Slender[0] > 1)
 					{
-						if(therePointsAre[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
+						if(pts[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
 						{
-							therePointsAre[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
+							pts[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
 
 							// This returns early once the axis-0 minimum has been applied. If axis
 							// 1 also falls below its minimum, a second point pairs the original
 							// top moment with the axis-1 minimum rather than raising both on one
 							// point.
-							if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && therePointsAre[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
+							if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && pts[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
 							{
-								therePointsAre[1].active = 1;
-								therePointsAre[1].pm0.m[0] = momentTop[0];
-								therePointsAre[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+								pts[1].active = 1;
+								pts[1].pm0.m[0] = momentTop[0];
+								pts[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 							}
 							return 1;
 						}
 					}
 
-					if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && therePointsAre[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
+					if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && pts[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
 					{
-						therePointsAre[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+						pts[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 					}
 				}
 				else if(momentBot[0] >= momentTop[0] && momentBot[1] >= momentTop[1])
 				{
-					therePointsAre[0].active = 1;
-					therePointsAre[0].pm0.m[0] = momentBot[0];
-					therePointsAre[0].pm0.m[1] = momentBot[1];
+					pts[0].active = 1;
+					pts[0].pm0.m[0] = momentBot[0];
+					pts[0].pm0.m[1] = momentBot[1];
 
 					if(prop.Slender[0] == 1 && ColumnCalcsObj.c2in.kl.braced[0] == "Y" || prop.Slender[0] > 1)
 					{
 
-						if(therePointsAre[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
+						if(pts[0].pm0.m[0] < Math.Abs(prop.Magb[0] * prop.Mmin[0]))
 						{
-							therePointsAre[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
+							pts[0].pm0.m[0] = Math.Abs(prop.Magb[0] * prop.Mmin[0]);
 
-							if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && therePointsAre[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
+							if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && pts[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
 							{
-								therePointsAre[1].active = 1;
-								therePointsAre[1].pm0.m[0] = momentBot[0];
-								therePointsAre[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+								pts[1].active = 1;
+								pts[1].pm0.m[0] = momentBot[0];
+								pts[1].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 							}
 							return 1;
 						}
 					}
 
-					if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && therePointsAre[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
+					if((prop.Slender[1] == 1 && ColumnCalcsObj.c2in.kl.braced[1] == "Y" || prop.Slender[1] > 1) && pts[0].pm0.m[1] < Math.Abs(prop.Magb[1] * prop.Mmin[1]))
 					{
-						therePointsAre[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
+						pts[0].pm0.m[1] = Math.Abs(prop.Magb[1] * prop.Mmin[1]);
 
 					}
 				}
@@ -334,25 +334,25 @@ namespace CysaRio.ColumnDesign.Zalvilio
 
 					if(momentTop[0] >= momentBot[0] && momentTop[1] >= momentBot[1])
 					{
-						therePointsAre[0].active = 1;
-						therePointsAre[0].pm0.m[0] = momentTop[0];
-						therePointsAre[0].pm0.m[1] = momentTop[1];
+						pts[0].active = 1;
+						pts[0].pm0.m[0] = momentTop[0];
+						pts[0].pm0.m[1] = momentTop[1];
 					}
 					else if(momentBot[0] >= momentTop[0] && momentBot[1] >= momentTop[1])
 					{
-						therePointsAre[0].active = 1;
-						therePointsAre[0].pm0.m[0] = momentBot[0];
-						therePointsAre[0].pm0.m[1] = momentBot[1];
+						pts[0].active = 1;
+						pts[0].pm0.m[0] = momentBot[0];
+						pts[0].pm0.m[1] = momentBot[1];
 					}
 					else
 					{
-						therePointsAre[0].active = 1;
-						therePointsAre[0].pm0.m[0] = momentTop[0];
-						therePointsAre[0].pm0.m[1] = momentTop[1];
+						pts[0].active = 1;
+						pts[0].pm0.m[0] = momentTop[0];
+						pts[0].pm0.m[1] = momentTop[1];
 
-						therePointsAre[1].active = 1;
-						therePointsAre[1].pm0.m[0] = momentBot[0];
-						therePointsAre[1].pm0.m[1] = momentBot[1];
+						pts[1].active = 1;
+						pts[1].pm0.m[0] = momentBot[0];
+						pts[1].pm0.m[1] = momentBot[1];
 					}
 				}
 			}

@@ -94,7 +94,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			// Placement labels depend on the column shape, which is known only on load, so the
 			// list starts empty here and is filled in DesignViewLoaded.
 			BarPlacement = new BindableCollection<string>();
-			var t = new BindableCollection<string>(){
+			TDesignation = new BindableCollection<string>(){
 				"#3",
 				"#4",
 				"#5",
@@ -108,9 +108,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 				"#18"
 			};
 
-			TDesignation = t;
-
-			var d = new BindableCollection<string>(){
+			BDesignation = new BindableCollection<string>(){
 				"#3",
 				"#4",
 				"#5",
@@ -123,13 +121,11 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 				"#14",
 				"#18"
 			};
-			BDesignation = d;
 
-			var o = new BindableCollection<string>(){
+			SolveForTension = new BindableCollection<string>(){
 				  "Yes",
 				  "No",
 			};
-			SolveForTension = o;
 		}
 
 		#region properties
@@ -649,61 +645,61 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// </summary>
 		public void ExtremeBarTensionLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			ExtremeBarTension = result;
 			OnOK();
 		}
 
 		public void BarsAlongYLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			BarsAlongY = result;
 			OnOK();
 		}
 		public void BarsAlongXLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			BarsAlongX = result;
 			OnOK();
 		}
 		public void NumBarsLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			NumBars = result;
 			OnOK();
 		}
 		public void TieDiameterLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			TieDiameter = result;
 			OnOK();
 
 		}
 		public void TieAreaLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			TieArea = result;
 			OnOK();
 
 		}
 		public void BarDiameterLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			BarDiameter = result;
 			OnOK();
 
 		}
 		public void BarAreaLostFocus(object sender)
 		{
-			TextBox Sendor = sender as TextBox;
-			double.TryParse(Sendor.Text, out result);
+			TextBox txt = sender as TextBox;
+			double.TryParse(txt.Text, out result);
 			BarArea = result;
 			OnOK();
 
@@ -714,12 +710,12 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// </summary>
 		public void GotFocusTextbox(object sender, RoutedEventArgs e)
 		{
-			TextBox Sendor = sender as TextBox;
-			Sendor.SelectAll();
+			TextBox txt = sender as TextBox;
+			txt.SelectAll();
 		}
 
 
-		#region public_method
+		#region Public Methods
 		public void OnOK()
 		{
 			// Every property setter in the load path ends up here through selection-changed

@@ -71,15 +71,15 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
         public void FileSaveAsClick()
         {
-            SaveFileDialog openFileDialog1 = new SaveFileDialog();
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
 
-            openFileDialog1.Title = "Select File";
-            openFileDialog1.Filter = "Design CCD file | *.ccd";
+            saveFileDialog.Title = "Select File";
+            saveFileDialog.Filter = "Design CCD file | *.ccd";
 
             // ShowDialog returns a nullable bool, so both cancel (false) and null skip the save.
-            if (openFileDialog1.ShowDialog() == true)
+            if (saveFileDialog.ShowDialog() == true)
             {
-                var path = openFileDialog1.FileName;
+                var path = saveFileDialog.FileName;
                 // SelectedCCDFile has to be set before the notification below, because
                 // MainViewModel builds the window title from it.
                 theApp.SelectedCCDFile = path;

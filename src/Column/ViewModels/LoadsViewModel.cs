@@ -615,7 +615,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                     Lstruct.BdbRatioX = LArray[ii].BdbRatioX;
                     Lstruct.BdbRatioY = LArray[ii].BdbRatioY;
                     Lstruct.BdsRatioX = LArray[ii].BdsRatioX;
-                    Lstruct.BdsRatioy = LArray[ii].BdsRatioy;
+                    Lstruct.BdsRatioY = LArray[ii].BdsRatioY;
                     Lstruct.BottomMomX = LArray[ii].BottomMomX;
                     Lstruct.BottomMomY = LArray[ii].BottomMomY;
                     Lstruct.NonSwayAxial = LArray[ii].NonSwayAxial;
@@ -633,17 +633,17 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                     Lstruct.TransX = LArray[ii].TransX;
                     Lstruct.TransY = LArray[ii].TransY;
 
-                    var dialog2 = new CopyLoadViewModel(_windowManager, Lstruct.Description, Lstruct.ComboID);
-                    dialog2.theApp = theApp;
-                    var result = CommonFunctions.OpenDialog(dialog2, _windowManager, "Copy Load");
+                    var dialog = new CopyLoadViewModel(_windowManager, Lstruct.Description, Lstruct.ComboID);
+                    dialog.theApp = theApp;
+                    var result = CommonFunctions.OpenDialog(dialog, _windowManager, "Copy Load");
 
                     // When the dialog is confirmed, the new description and ID from the dialog are
                     // used. Cancelling aborts with nothing saved. Any other result still adds the
                     // copy with the source's description and ID.
                     if (result == true)
                     {
-                        Lstruct.Description = dialog2.gDescription;
-                        Lstruct.ComboID = dialog2.gID;
+                        Lstruct.Description = dialog.gDescription;
+                        Lstruct.ComboID = dialog.gID;
                     }
                     else if (result == false)
                     {
@@ -725,17 +725,17 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 // always selects 0.
                 if (LoadCaseCollection.Count != 0)
                 {
-                    int A = 0;
+                    int selectIndex = 0;
                     if (Index < LoadCaseCollection.Count - 1)
-                        A = Index - 1;
+                        selectIndex = Index - 1;
                     if (Index == LoadCaseCollection.Count - 1)
-                        A = LoadCaseCollection.Count - 2;
+                        selectIndex = LoadCaseCollection.Count - 2;
                     if (Index == LoadCaseCollection.Count)
-                        A = Index - 1;
+                        selectIndex = Index - 1;
                     if (Index == 0)
-                        A = 0;
+                        selectIndex = 0;
 
-                    SelectedLoadCaseCollection = LoadCaseCollection[A];
+                    SelectedLoadCaseCollection = LoadCaseCollection[selectIndex];
                 }
             }
         }

@@ -25,7 +25,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
         public IWindowManager _windowManager { get; set; }
         [ImportingConstructor]
-        public MainViewModel(IWindowManager windowManager, FileViewModel fileViewModel, GeometryViewModel geometryViewModel, LoadsViewModel loadsViewModel, DesignViewModel designViewMosel, ViewViewModel viewViewModel)
+        public MainViewModel(IWindowManager windowManager, FileViewModel fileViewModel, GeometryViewModel geometryViewModel, LoadsViewModel loadsViewModel, DesignViewModel designViewModel, ViewViewModel viewViewModel)
         {
             // Every child view model receives this same instance, so it must exist before they are
             // wired up below.
@@ -48,7 +48,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             this.LoadsViewModel.theApp = theApp;
             LoadsViewModel.PropertyChanged += ViewModel_PropertyChanged;
 
-            this.DesignViewModel = designViewMosel;
+            this.DesignViewModel = designViewModel;
             this.DesignViewModel.theApp = theApp;
             DesignViewModel.PropertyChanged += ViewModel_PropertyChanged;
 
@@ -204,7 +204,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                     int resolution = 200;
                     double bit_width = 8; //printer matrix width in inches
                     double bit_height = 8;
-                    DrawCtrl draw1 = new DrawCtrl(theApp);
+                    DrawCtrl draw = new DrawCtrl(theApp);
                     // Thicker lines for the high-resolution plot. This is a shared static, so it
                     // also affects other drawing that reads it.
                     GlobalVariables.LinePenSize = 2;
@@ -218,7 +218,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                             g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
-                            draw1.DrawPlot(g, (int)(bit_width * resolution), (int)(bit_height * resolution));
+                            draw.DrawPlot(g, (int)(bit_width * resolution), (int)(bit_height * resolution));
                         }
                         ConvertRatio(e.Graphics, image, refMainPanel.Width, refMainPanel.Height);
                         if (IsPrintClick == true)
@@ -331,7 +331,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
         #endregion Events
 
-        #region MyRegion
+        #region Properties
 
         /// <summary>
         /// Loaded in the field initialiser, so construction throws if this file is absent from the
@@ -380,6 +380,6 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 NotifyOfPropertyChange(() => IsEnableView);
             }
         }
-        #endregion MyRegion
+        #endregion Properties
     }
 }

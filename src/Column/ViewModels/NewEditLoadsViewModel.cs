@@ -102,16 +102,16 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         {
             theApp.GetUnitsStruct(ref UStruct);
             //force and length
-            String F = String.Format("{0} - {1}", theApp.GetUnitAbbreviationForce(UStruct.LoadsForce),
+            String momentUnits = String.Format("{0} - {1}", theApp.GetUnitAbbreviationForce(UStruct.LoadsForce),
             theApp.GetUnitAbbreviationLength(UStruct.LoadsLength));
-            BotMomUnits = F;
-            TopMomUnits = F;
-            SBotMomUnits = F;
-            STopMomUnits = F;
+            BotMomUnits = momentUnits;
+            TopMomUnits = momentUnits;
+            SBotMomUnits = momentUnits;
+            STopMomUnits = momentUnits;
             //just force
-            String F1 = theApp.GetUnitAbbreviationForce(UStruct.LoadsForce);
-            NonSwayAxialUnits = F1;
-            SwayAxialUnits = F1;
+            String forceUnits = theApp.GetUnitAbbreviationForce(UStruct.LoadsForce);
+            NonSwayAxialUnits = forceUnits;
+            SwayAxialUnits = forceUnits;
             // get loads info for displaying
             theApp.GetLoadsStruct(ref LArray);
             // The edit path reads LArray by the EditLoadID position. Both conditions must hold,
@@ -122,7 +122,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 BdbX = LArray[EditLoadID].BdbRatioX;
                 BdbY = LArray[EditLoadID].BdbRatioY;
                 BdsX = LArray[EditLoadID].BdsRatioX;
-                BdsY = LArray[EditLoadID].BdsRatioy;
+                BdsY = LArray[EditLoadID].BdsRatioY;
                 BotMomX = LArray[EditLoadID].BottomMomX;
                 BotMomY = LArray[EditLoadID].BottomMomY;
                 TopMomX = LArray[EditLoadID].TopMomX;
@@ -140,7 +140,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 PuX = LArray[EditLoadID].PuPcRatioX;
                 PuY = LArray[EditLoadID].PuPcRatioY;
                 BdsX = LArray[EditLoadID].BdsRatioX;
-                BdsY = LArray[EditLoadID].BdsRatioy;
+                BdsY = LArray[EditLoadID].BdsRatioY;
                 // The stored integer is used directly as an index into the "No"/"Yes" list. A
                 // stored value outside 0 or 1 throws here.
                 SelectedTransX = TransX[LArray[EditLoadID].TransX];
@@ -341,7 +341,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             // which holds the working copy that is saved.
             List<LoadsStruct> LoadArray = new List<LoadsStruct>();
             theApp.GetLoadsStruct(ref LoadArray);
-            LoadsStruct TT = new LoadsStruct();
+            LoadsStruct existing = new LoadsStruct();
             Boolean condition = true;
             // The bounds are inclusive, so both 0 and 9999 are accepted.
             if (Id < 0 || Id > 9999)
@@ -352,7 +352,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             }
             if (IsEdit)
             {
-                TT = LoadArray[EditLoadID];
+                existing = LoadArray[EditLoadID];
                 // If an edit keeps its original ComboID, the duplicate scan is skipped, because
                 // otherwise the entry would match itself and be rejected. The comparison uses
                 // LArray as it was loaded when the view opened.
@@ -367,8 +367,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             {
                 for (int I = 0; I < LoadArray.Count(); I++)
                 {
-                    TT = LoadArray[I];
-                    if (Id == TT.ComboID)
+                    existing = LoadArray[I];
+                    if (Id == existing.ComboID)
                     {
                         MessageBox.Show("The Load Id entered already exists.  Please enter a unique Id.",
                             "ERROR", MessageBoxButton.OK, MessageBoxImage.Asterisk);
@@ -382,7 +382,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             Temp.BdbRatioX = BdbX;
             Temp.BdbRatioY = BdbY;
             Temp.BdsRatioX = BdsX;
-            Temp.BdsRatioy = BdsY;
+            Temp.BdsRatioY = BdsY;
             Temp.BottomMomX = BotMomX;
             Temp.BottomMomY = BotMomY;
             Temp.TopMomX = TopMomX;

@@ -10,7 +10,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
     /// </summary>
     public class PlotOptionsViewModel : Screen
     {
-        #region Empty
+        #region Private Fields
         private ConcreteColumnApp theApp;
         PlotOptionsStruct Struct = new PlotOptionsStruct();
 
@@ -19,7 +19,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         private int _numPoints;
         #endregion
 
-        #region Constractor And mathods
+        #region Constructor And Methods
         public PlotOptionsViewModel(ConcreteColumnApp theApp)
         {
             this.theApp = theApp;
