@@ -1883,43 +1883,43 @@ namespace CysaRio.ColumnDesign.Source
         {
             // Copies the conversion factor and abbreviation for each of the 18 unit slots in
             // ColumnDefines.com.units from the unconv table into the global CONV and ABBR fields.
-            ColumnDefines.CONV0 = ColumnDefines.unconv[(int)ColumnDefines.com.units[0]].conv;
-            ColumnDefines.CONV1 = ColumnDefines.unconv[(int)ColumnDefines.com.units[1]].conv;
-            ColumnDefines.CONV2 = ColumnDefines.unconv[(int)ColumnDefines.com.units[2]].conv;
-            ColumnDefines.CONV3 = ColumnDefines.unconv[(int)ColumnDefines.com.units[3]].conv;
-            ColumnDefines.CONV4 = ColumnDefines.unconv[(int)ColumnDefines.com.units[4]].conv;
-            ColumnDefines.CONV5 = ColumnDefines.unconv[(int)ColumnDefines.com.units[5]].conv;
-            ColumnDefines.CONV6 = ColumnDefines.unconv[(int)ColumnDefines.com.units[6]].conv;
-            ColumnDefines.CONV7 = ColumnDefines.unconv[(int)ColumnDefines.com.units[7]].conv;
-            ColumnDefines.CONV8 = ColumnDefines.unconv[(int)ColumnDefines.com.units[8]].conv;
-            ColumnDefines.CONV9 = ColumnDefines.unconv[(int)ColumnDefines.com.units[9]].conv;
-            ColumnDefines.CONV10 = ColumnDefines.unconv[(int)ColumnDefines.com.units[10]].conv;
-            ColumnDefines.CONV11 = ColumnDefines.unconv[(int)ColumnDefines.com.units[11]].conv;
-            ColumnDefines.CONV12 = ColumnDefines.unconv[(int)ColumnDefines.com.units[12]].conv;
-            ColumnDefines.CONV13 = ColumnDefines.unconv[(int)ColumnDefines.com.units[13]].conv;
-            ColumnDefines.CONV14 = ColumnDefines.unconv[(int)ColumnDefines.com.units[14]].conv;
-            ColumnDefines.CONV15 = ColumnDefines.unconv[(int)ColumnDefines.com.units[15]].conv;
-            ColumnDefines.CONV16 = ColumnDefines.unconv[(int)ColumnDefines.com.units[16]].conv;
-            ColumnDefines.CONV17 = ColumnDefines.unconv[(int)ColumnDefines.com.units[17]].conv;
+            ColumnDefines.CONV0 = ColumnDefines.unconv[ColumnDefines.com.units[0]].conv;
+            ColumnDefines.CONV1 = ColumnDefines.unconv[ColumnDefines.com.units[1]].conv;
+            ColumnDefines.CONV2 = ColumnDefines.unconv[ColumnDefines.com.units[2]].conv;
+            ColumnDefines.CONV3 = ColumnDefines.unconv[ColumnDefines.com.units[3]].conv;
+            ColumnDefines.CONV4 = ColumnDefines.unconv[ColumnDefines.com.units[4]].conv;
+            ColumnDefines.CONV5 = ColumnDefines.unconv[ColumnDefines.com.units[5]].conv;
+            ColumnDefines.CONV6 = ColumnDefines.unconv[ColumnDefines.com.units[6]].conv;
+            ColumnDefines.CONV7 = ColumnDefines.unconv[ColumnDefines.com.units[7]].conv;
+            ColumnDefines.CONV8 = ColumnDefines.unconv[ColumnDefines.com.units[8]].conv;
+            ColumnDefines.CONV9 = ColumnDefines.unconv[ColumnDefines.com.units[9]].conv;
+            ColumnDefines.CONV10 = ColumnDefines.unconv[ColumnDefines.com.units[10]].conv;
+            ColumnDefines.CONV11 = ColumnDefines.unconv[ColumnDefines.com.units[11]].conv;
+            ColumnDefines.CONV12 = ColumnDefines.unconv[ColumnDefines.com.units[12]].conv;
+            ColumnDefines.CONV13 = ColumnDefines.unconv[ColumnDefines.com.units[13]].conv;
+            ColumnDefines.CONV14 = ColumnDefines.unconv[ColumnDefines.com.units[14]].conv;
+            ColumnDefines.CONV15 = ColumnDefines.unconv[ColumnDefines.com.units[15]].conv;
+            ColumnDefines.CONV16 = ColumnDefines.unconv[ColumnDefines.com.units[16]].conv;
+            ColumnDefines.CONV17 = ColumnDefines.unconv[ColumnDefines.com.units[17]].conv;
 
-            ColumnDefines.ABBR0 = ColumnDefines.unconv[(int)ColumnDefines.com.units[0]].abbr;
-            ColumnDefines.ABBR1 = ColumnDefines.unconv[(int)ColumnDefines.com.units[1]].abbr;
-            ColumnDefines.ABBR2 = ColumnDefines.unconv[(int)ColumnDefines.com.units[2]].abbr;
-            ColumnDefines.ABBR3 = ColumnDefines.unconv[(int)ColumnDefines.com.units[3]].abbr;
-            ColumnDefines.ABBR4 = ColumnDefines.unconv[(int)ColumnDefines.com.units[4]].abbr;
-            ColumnDefines.ABBR5 = ColumnDefines.unconv[(int)ColumnDefines.com.units[5]].abbr;
-            ColumnDefines.ABBR6 = ColumnDefines.unconv[(int)ColumnDefines.com.units[6]].abbr;
-            ColumnDefines.ABBR7 = ColumnDefines.unconv[(int)ColumnDefines.com.units[7]].abbr;
-            ColumnDefines.ABBR8 = ColumnDefines.unconv[(int)ColumnDefines.com.units[8]].abbr;
-            ColumnDefines.ABBR9 = ColumnDefines.unconv[(int)ColumnDefines.com.units[9]].abbr;
-            ColumnDefines.ABBR10 = ColumnDefines.unconv[(int)ColumnDefines.com.units[10]].abbr;
-            ColumnDefines.ABBR11 = ColumnDefines.unconv[(int)ColumnDefines.com.units[11]].abbr;
-            ColumnDefines.ABBR12 = ColumnDefines.unconv[(int)ColumnDefines.com.units[12]].abbr;
-            ColumnDefines.ABBR13 = ColumnDefines.unconv[(int)ColumnDefines.com.units[13]].abbr;
-            ColumnDefines.ABBR14 = ColumnDefines.unconv[(int)ColumnDefines.com.units[14]].abbr;
-            ColumnDefines.ABBR15 = ColumnDefines.unconv[(int)ColumnDefines.com.units[15]].abbr;
-            ColumnDefines.ABBR16 = ColumnDefines.unconv[(int)ColumnDefines.com.units[16]].abbr;
-            ColumnDefines.ABBR17 = ColumnDefines.unconv[(int)ColumnDefines.com.units[17]].abbr;
+            ColumnDefines.ABBR0 = ColumnDefines.unconv[ColumnDefines.com.units[0]].abbr;
+            ColumnDefines.ABBR1 = ColumnDefines.unconv[ColumnDefines.com.units[1]].abbr;
+            ColumnDefines.ABBR2 = ColumnDefines.unconv[ColumnDefines.com.units[2]].abbr;
+            ColumnDefines.ABBR3 = ColumnDefines.unconv[ColumnDefines.com.units[3]].abbr;
+            ColumnDefines.ABBR4 = ColumnDefines.unconv[ColumnDefines.com.units[4]].abbr;
+            ColumnDefines.ABBR5 = ColumnDefines.unconv[ColumnDefines.com.units[5]].abbr;
+            ColumnDefines.ABBR6 = ColumnDefines.unconv[ColumnDefines.com.units[6]].abbr;
+            ColumnDefines.ABBR7 = ColumnDefines.unconv[ColumnDefines.com.units[7]].abbr;
+            ColumnDefines.ABBR8 = ColumnDefines.unconv[ColumnDefines.com.units[8]].abbr;
+            ColumnDefines.ABBR9 = ColumnDefines.unconv[ColumnDefines.com.units[9]].abbr;
+            ColumnDefines.ABBR10 = ColumnDefines.unconv[ColumnDefines.com.units[10]].abbr;
+            ColumnDefines.ABBR11 = ColumnDefines.unconv[ColumnDefines.com.units[11]].abbr;
+            ColumnDefines.ABBR12 = ColumnDefines.unconv[ColumnDefines.com.units[12]].abbr;
+            ColumnDefines.ABBR13 = ColumnDefines.unconv[ColumnDefines.com.units[13]].abbr;
+            ColumnDefines.ABBR14 = ColumnDefines.unconv[ColumnDefines.com.units[14]].abbr;
+            ColumnDefines.ABBR15 = ColumnDefines.unconv[ColumnDefines.com.units[15]].abbr;
+            ColumnDefines.ABBR16 = ColumnDefines.unconv[ColumnDefines.com.units[16]].abbr;
+            ColumnDefines.ABBR17 = ColumnDefines.unconv[ColumnDefines.com.units[17]].abbr;
         }
 
     }

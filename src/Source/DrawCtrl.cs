@@ -97,13 +97,13 @@ namespace CysaRio.ColumnDesign.Source
             strAxialForce = theApp.GetUnitAbbreviationForce(Uss.AxialForce);
             strAxialLength = theApp.GetUnitAbbreviationLength(Uss.AxialLength);
 
-            Pen withPen = new Pen(new SolidBrush(Color.Black), (float)GlobalVariables.LinePenSize);
-            Pen pAxial = new Pen(new SolidBrush(Color.Red), (float)GlobalVariables.LinePenSize);
+            Pen withPen = new Pen(new SolidBrush(Color.Black), GlobalVariables.LinePenSize);
+            Pen pAxial = new Pen(new SolidBrush(Color.Red), GlobalVariables.LinePenSize);
             //* Axial load vs. moment at zero rebar strain 
-            Pen pAxial0 = new Pen(Color.Red, (float)GlobalVariables.LinePenSize);
+            Pen pAxial0 = new Pen(Color.Red, GlobalVariables.LinePenSize);
             pAxial0.DashStyle = DashStyle.DashDot;
-            Pen pMoment = new Pen(new SolidBrush(Color.Blue), (float)GlobalVariables.LinePenSize);
-            Pen pMoment2 = new Pen(new SolidBrush(Color.Blue), (float)GlobalVariables.LinePenSize);
+            Pen pMoment = new Pen(new SolidBrush(Color.Blue), GlobalVariables.LinePenSize);
+            Pen pMoment2 = new Pen(new SolidBrush(Color.Blue), GlobalVariables.LinePenSize);
             pMoment2.DashStyle = DashStyle.DashDotDot;
 
             //'* Determine plot ranges 
@@ -294,7 +294,7 @@ namespace CysaRio.ColumnDesign.Source
                 {
                     // Picks the tighter of the two fits so both spans stay inside the region with
                     // one shared scale.
-                    if (xlen > ylen * hrange / (double)vrange)
+                    if (xlen > ylen * hrange / vrange)
                     {
                         xscale = yscale = hrange / xlen * .85;
                         xscl = yscl = hrange / xlen;

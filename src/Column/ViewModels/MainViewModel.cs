@@ -276,8 +276,8 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
         {
             int newWidth = maximumWidth, newHeight = maximumHeight, left = 0, top = 0;
 
-            double widthRatio = (double)maximumWidth / (double)image.Width;
-            double heightRatio = (double)maximumHeight / (double)image.Height;
+            double widthRatio = (double)maximumWidth / image.Width;
+            double heightRatio = (double)maximumHeight / image.Height;
             var ratio = (widthRatio < heightRatio) ? widthRatio : heightRatio;
             newHeight = (int)(image.Height * ratio);
             newWidth = (int)(image.Width * ratio);

@@ -311,13 +311,13 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			{ // Plotter mode:
 				if (Convert.ToBoolean(w))
 				{
-					xscale = (((double)hrange) / w) * .85;
-					a = (((double)hrange) / w);
+					xscale = (hrange / w) * .85;
+					a = (hrange / w);
 				}
 				if (Convert.ToBoolean(h))
 				{
-					yscale = (((double)vrange) / h) * .85;
-					b = ((double)vrange) / h;
+					yscale = (vrange / h) * .85;
+					b = vrange / h;
 				}
 			}
 			else
@@ -327,19 +327,19 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 					// Fits to whichever side would overflow the viewport first.
 					if (w > (h * (((double)hrange) / vrange)))
 					{
-						yscale = xscale = (((double)hrange) / w) * .85;
-						b = a = (((double)hrange) / w);
+						yscale = xscale = (hrange / w) * .85;
+						b = a = (hrange / w);
 					}
 					else
 					{
-						yscale = xscale = (((double)vrange) / h) * .85;
-						b = a = (((double)vrange) / h);
+						yscale = xscale = (vrange / h) * .85;
+						b = a = (vrange / h);
 					}
 				}
 				else if (Convert.ToBoolean(w))
 				{
-					yscale = xscale = (((double)hrange) / w) * .85;
-					a = b = (((double)hrange) / w);
+					yscale = xscale = (hrange / w) * .85;
+					a = b = (hrange / w);
 				}
 			}
 
