@@ -290,10 +290,10 @@ namespace CysaRio.ColumnDesign.Source
         /// </summary>
         public short[] BarFace = new short[2];
         public short[] BarFaceMax = new short[2];
-        public double[] x = new double[500];
-        public double[] y = new double[500];
-        public double[] d = new double[500];
-        public double[] As = new double[500];
+        public double[] x = new double[ColumnDefines.MAX_BARS];
+        public double[] y = new double[ColumnDefines.MAX_BARS];
+        public double[] d = new double[ColumnDefines.MAX_BARS];
+        public double[] As = new double[ColumnDefines.MAX_BARS];
     }
 
 
@@ -385,8 +385,8 @@ namespace CysaRio.ColumnDesign.Source
         /// </summary>
         public INPUT_STR()
         {
-            cmb = new COMB_STR[20];
-            load = new LOAD_STR[20];
+            cmb = new COMB_STR[ColumnDefines.MAXCOMBS];
+            load = new LOAD_STR[ColumnDefines.MAXCOMBS];
             for (int r = 0; r < cmb.Length; r++)
             {
                 cmb[r] = new COMB_STR();

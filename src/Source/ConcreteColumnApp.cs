@@ -46,12 +46,12 @@ namespace CysaRio.ColumnDesign.Source
         private BAR_STR BarData = new BAR_STR();
         private MAT_STR MatData = new MAT_STR();
         private PM_STR UserPlotData = new PM_STR();
-        private PM_STR[] PlotPts = new PM_STR[100];
-        private double[] Phi = new double[100];
+        private PM_STR[] PlotPts = new PM_STR[ColumnDefines.MAXPTS];
+        private double[] Phi = new double[ColumnDefines.MAXPTS];
         private PM_STR PnMax = new PM_STR();
-        private double[] BarX = new double[500];
-        private double[] BarY = new double[500];
-        private double[] BarD = new double[500];
+        private double[] BarX = new double[ColumnDefines.MAX_BARS];
+        private double[] BarY = new double[ColumnDefines.MAX_BARS];
+        private double[] BarD = new double[ColumnDefines.MAX_BARS];
 
         //String
         public string ProgramDirectory = "";
@@ -1355,7 +1355,7 @@ namespace CysaRio.ColumnDesign.Source
 
                     // phi.txt always holds 100 pairs of lines, each a Phi value followed by the
                     // user point's axial load. The plotter depends on this layout.
-                    for (int i = 0; i < 100; i++)
+                    for (int i = 0; i < ColumnDefines.MAXPTS; i++)
                     {
                         writer.WriteLine(Phi[i]);
                         writer.WriteLine(UserPlotData.p);
@@ -1403,7 +1403,7 @@ namespace CysaRio.ColumnDesign.Source
 
             // All 100 slots are copied. The return value, NumPoints, tells the caller how many of
             // them are meant for use.
-            for (i = 0; i < 100; i++)
+            for (i = 0; i < ColumnDefines.MAXPTS; i++)
             {
                 Pt2[i] = new PM_STR(PlotPts[i]);
                 phi[i] = Phi[i];

@@ -19,8 +19,8 @@ namespace CysaRio.ColumnDesign.Source
 
         public ConcreteColumnApp theApp { get; set; }
         public int NumPoints; //No. of plot points
-        public double[] Phi = new double[100];
-        public PM_STR[] PlotPts = new PM_STR[100];
+        public double[] Phi = new double[ColumnDefines.MAXPTS];
+        public PM_STR[] PlotPts = new PM_STR[ColumnDefines.MAXPTS];
         public PM_STR UserPlotData = new PM_STR();
         //* Stores axial force and moments at user input conditions
         public PM_STR PnMax = new PM_STR();
@@ -49,7 +49,7 @@ namespace CysaRio.ColumnDesign.Source
         public DrawCtrl(ConcreteColumnApp theApp)
         {
             this.theApp = theApp;
-            PlotPts = new PM_STR[100];
+            PlotPts = new PM_STR[ColumnDefines.MAXPTS];
             UserPlotData = new PM_STR();
             PnMax = new PM_STR();
             Sec = new SEC_STR();

@@ -40,7 +40,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             ColumnCalcsObj.bar.BarTotalMin = (short)Math.Max(ColumnCalcsObj.bar.BarTotalMin, k);
             ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, BarTotalMax);
             // 500 caps the count so the per-bar arrays are never indexed past it.
-            ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, (short)500);
+            ColumnCalcsObj.bar.BarTotalMax = (short)Math.Min(ColumnCalcsObj.bar.BarTotalMax, (short)ColumnDefines.MAX_BARS);
 
             // Spacing and the steel limits cannot both be met, so the caller must enlarge the
             // section. The return codes are -1 for fail, 2 to widen b, 3 to deepen h and 1 for OK.
@@ -133,7 +133,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                 ColumnCalcsObj.sec.EI2[n] = GETPROP.getEI2(ColumnCalcsObj.mat.Ec, ColumnCalcsObj.sec.Ig[n]);
                 // A zero effective length makes the critical load effectively infinite, so
                 // slenderness never governs; without this the division would be by zero.
-                if (ColumnCalcsObj.c2in.kl.Lu[n] * ColumnCalcsObj.c2in.kl.Kb[n] < 0.0001) ColumnCalcsObj.sec.Pcb[n] = 100000000000000000000.0;
+                if (ColumnCalcsObj.c2in.kl.Lu[n] * ColumnCalcsObj.c2in.kl.Kb[n] < ColumnDefines.DTOL) ColumnCalcsObj.sec.Pcb[n] = 100000000000000000000.0;
                 else
                 {
                     yT = Math.PI / (ColumnCalcsObj.c2in.kl.Kb[n] * ColumnCalcsObj.c2in.kl.Lu[n]);
@@ -141,7 +141,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                     // for the sway factor Ks.
                     ColumnCalcsObj.sec.Pcb[n] = yT * yT * ColumnCalcsObj.sec.EI[n];
                 }
-                if (ColumnCalcsObj.c2in.kl.Lu[n] * ColumnCalcsObj.c2in.kl.Ks[n] < 0.0001) ColumnCalcsObj.sec.Pcs[n] = 100000000000000000000.0;
+                if (ColumnCalcsObj.c2in.kl.Lu[n] * ColumnCalcsObj.c2in.kl.Ks[n] < ColumnDefines.DTOL) ColumnCalcsObj.sec.Pcs[n] = 100000000000000000000.0;
                 else
                 {
                     yT = Math.PI / (ColumnCalcsObj.c2in.kl.Ks[n] * ColumnCalcsObj.c2in.kl.Lu[n]);

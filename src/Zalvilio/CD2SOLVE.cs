@@ -13,13 +13,13 @@ namespace CysaRio.ColumnDesign.Zalvilio
         internal static void cd2solve(int p, ColumnCalcs ColumnCalcsObj, ConcreteColumnApp theApp, RTFBuilderbase sb)
         {
             int numcomb = 0;
-            int[] act = new int[20];
+            int[] act = new int[ColumnDefines.MAXCOMBS];
             int locpass;
             int k;
             PM_STR tensionPm = new PM_STR();
             // initialize local structs if not already done
-            ColumnCalcsObj.ld = new Source.CK_STR[20];
-            for (k = 0; k < 20; k++) ColumnCalcsObj.ld[k] = new Source.CK_STR();
+            ColumnCalcsObj.ld = new Source.CK_STR[ColumnDefines.MAXCOMBS];
+            for (k = 0; k < ColumnDefines.MAXCOMBS; k++) ColumnCalcsObj.ld[k] = new Source.CK_STR();
             // go do an initial size estimate
             locpass = CD2_INIT.cd2_init(ref numcomb, ref act, ColumnCalcsObj);
             // In check mode a section that cannot take its bars is not enlarged, so no report is

@@ -13,7 +13,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             
             ColumnCalcsObj.ERR0 = 330;
             numcomb = 0;
-            for (int i = 0; i < 20; ++i)
+            for (int i = 0; i < ColumnDefines.MAXCOMBS; ++i)
             {
                 // A combination counts only if flagged "Y" and at least one of its axial or moment
                 // values is nonzero; Convert.ToBoolean on a number is true for any nonzero value.
@@ -73,7 +73,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             {
                 // Scales the b*h square down to the circle area, pi/4 times the diameter squared;
                 // for b = 12, Ag = 144 * 0.785 = 113.1.
-                ColumnCalcsObj.sec.Ag *= 0.7853981634;
+                ColumnCalcsObj.sec.Ag *= ColumnDefines.CIR_SF;
                 ColumnCalcsObj.sec.dc = ColumnCalcsObj.sec.h;
                 // Ag*h*h/16 equals pi*d^4/64, the circle's moment of inertia about either axis.
                 ColumnCalcsObj.sec.Ig[0] = ColumnCalcsObj.sec.Ig[1] = ColumnCalcsObj.sec.Ag * ColumnCalcsObj.sec.h * ColumnCalcsObj.sec.h / 16.0;
@@ -109,7 +109,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             ColumnCalcsObj.mat.m = ColumnCalcsObj.c2in.Fy / (0.85 * ColumnCalcsObj.c2in.Fc);
             // Steel yield strain divided by the 0.003 ultimate concrete strain; Fy = 60000 and Es
             // = 29000000 give about 0.69.
-            ColumnCalcsObj.mat.Ey_Eu = ColumnCalcsObj.c2in.Fy / ColumnCalcsObj.c2in.Es / 0.003;
+            ColumnCalcsObj.mat.Ey_Eu = ColumnCalcsObj.c2in.Fy / ColumnCalcsObj.c2in.Es / ColumnDefines.EU;
             int rc = 0;
             // Bar limits must be set before the user layout is compared against BarTotalMax,
             // BarTotalMin and BarFaceMax; any return other than 1 is passed back unchanged.

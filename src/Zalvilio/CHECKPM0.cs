@@ -48,18 +48,18 @@ namespace CysaRio.ColumnDesign.Zalvilio
 
             // On an axis, the trial point's off-axis moment is forced to zero, so numerical noise
             // does not change its length.
-            if (Math.Abs(angle) < 1e-8)
+            if (Math.Abs(angle) < ColumnDefines.TOL)
             {
                 pm.m[1] = 0;
             }
 
-            if (Math.Abs(angle - Math.PI / 2) < 1e-8)
+            if (Math.Abs(angle - Math.PI / 2) < ColumnDefines.TOL)
             {
                 pm.m[0] = 0;
             }
 
             // The 1e-8 tolerance makes a near-equal length count as beyond, returning 1.
-            if (CD2_INIT.hypot(pm.m[0], pm.m[1]) < CD2_INIT.hypot(pm0.m[0], pm0.m[1]) - 1e-8)
+            if (CD2_INIT.hypot(pm.m[0], pm.m[1]) < CD2_INIT.hypot(pm0.m[0], pm0.m[1]) - ColumnDefines.TOL)
             {
                 return -1;
             }

@@ -59,16 +59,16 @@ namespace CysaRio.ColumnDesign.Zalvilio
 					// If either target moment is zero, the neutral axis is solved directly at the
 					// target moment angle. Otherwise it is searched between the 0 and 90 degree
 					// solutions.
-					ku = FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, targetAngle, ref pm[pointIndex - 1], 0.0001, ColumnCalcsObj);
+					ku = FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, targetAngle, ref pm[pointIndex - 1], ColumnDefines.DTOL, ColumnCalcsObj);
 					angle = CHECKPM0.DATAN(pm0.m[1], pm0.m[0]);
 				}
 				else if(pm0.m[0] > 0.0 && pm0.m[1] > 0.0)
 				{
-					FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleX, ref pmX, 0.0001, ColumnCalcsObj);
-					FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleY, ref pmY, 0.0001, ColumnCalcsObj);
+					FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleX, ref pmX, ColumnDefines.DTOL, ColumnCalcsObj);
+					FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleY, ref pmY, ColumnDefines.DTOL, ColumnCalcsObj);
 
 					pm0.p = targetP;
-					angle = FINDA0.find_a0(ref ku, angleX, ref pmX, angleY, ref pmY, pm0, kuMin, ref pureTension, kuMax, ref pureCompression, ref pm[pointIndex - 1], 0.0001, ColumnCalcsObj);
+					angle = FINDA0.find_a0(ref ku, angleX, ref pmX, angleY, ref pmY, pm0, kuMin, ref pureTension, kuMax, ref pureCompression, ref pm[pointIndex - 1], ColumnDefines.DTOL, ColumnCalcsObj);
 					// Refine this point
 
 				}
@@ -87,17 +87,17 @@ namespace CysaRio.ColumnDesign.Zalvilio
 			if(!Convert.ToBoolean(pm0.m[0]) || !Convert.ToBoolean(pm0.m[1]))
 			{
 				// Point in Linear Compression Failure
-				ku = FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, targetAngle, ref pnmax, 0.0001, ColumnCalcsObj);
+				ku = FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, targetAngle, ref pnmax, ColumnDefines.DTOL, ColumnCalcsObj);
 			}
 			else if(pm0.m[0] > 0.0 && pm0.m[1] > 0.0)
 			{
 				// Point along Bi-axial Compression Failure
-				FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleX, ref pmX, 0.0001, ColumnCalcsObj);
-				FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleY, ref pmY, 0.0001, ColumnCalcsObj);
+				FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleX, ref pmX, ColumnDefines.DTOL, ColumnCalcsObj);
+				FINDP0.find_p0(targetP, kuMin, ref pureTension, kuMax, ref pureCompression, angleY, ref pmY, ColumnDefines.DTOL, ColumnCalcsObj);
 
 				pm0.p = targetP;
 				// Target PM0 is in Bi-axial Failure
-				angle = FINDA0.find_a0(ref ku, angleX, ref pmX, angleY, ref pmY, pm0, kuMin, ref pureTension, kuMax, ref pureCompression, ref pnmax, 0.0001, ColumnCalcsObj);
+				angle = FINDA0.find_a0(ref ku, angleX, ref pmX, angleY, ref pmY, pm0, kuMin, ref pureTension, kuMax, ref pureCompression, ref pnmax, ColumnDefines.DTOL, ColumnCalcsObj);
 
 			}
 

@@ -26,7 +26,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
 			maxDepth = halfDepth;
 			for(barIndex = 0;barIndex < ColumnCalcsObj.bar.BarTotal;barIndex++)
 			{
-				if(!((ColumnCalcsObj.bar.x[barIndex] > 0.00000001) || (ColumnCalcsObj.bar.y[barIndex] > 0.00000001)))
+				if(!((ColumnCalcsObj.bar.x[barIndex] > ColumnDefines.TOL) || (ColumnCalcsObj.bar.y[barIndex] > ColumnDefines.TOL)))
 				{
 					barDepth = halfDepth - (ColumnCalcsObj.bar.x[barIndex] * sinAng + ColumnCalcsObj.bar.y[barIndex] * cosAng);
 					if(maxDepth < barDepth)
@@ -35,7 +35,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
 			}
 			// Strain compatibility with 0.003 at the extreme fiber: ku = d/(1 + fs/Es/0.003). For
 			// example, Fs 60000 and Es 29e6 give ku of about d/1.69.
-			double ku = maxDepth / (1.0 + Fs / ColumnCalcsObj.c2in.Es / 0.003);
+			double ku = maxDepth / (1.0 + Fs / ColumnCalcsObj.c2in.Es / ColumnDefines.EU);
 			SectPM(ku, ang, ref pm, ColumnCalcsObj);
 			return ku;
 		}

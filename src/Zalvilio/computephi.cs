@@ -93,7 +93,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                 {
                     if (ColumnCalcsObj.bar.BarTotal % 2 == 0)
                     {
-                        ku = FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, af, ref pm, 0.0001, ColumnCalcsObj);
+                        ku = FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, af, ref pm, ColumnDefines.DTOL, ColumnCalcsObj);
                         dmax = Get_Dmax(af, ColumnCalcsObj);
                         phi = getPhi(dmax, ku, ColumnCalcsObj);
                         pm0.p = pm0.p * PHIo;
@@ -109,16 +109,16 @@ namespace CysaRio.ColumnDesign.Zalvilio
                 if (!Convert.ToBoolean(pm0.m[1]))
                     xa = -Math.PI / 20.0;
 
-                FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, xa, ref pma, 0.0001, ColumnCalcsObj);
+                FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, xa, ref pma, ColumnDefines.DTOL, ColumnCalcsObj);
 
                 double xb = Math.PI / 2.0;
                 // Likewise, for zero m[0], the upper bracket is pushed pi/20 past pi/2.
                 if (!Convert.ToBoolean(pm0.m[0]))
                     xb = xb + Math.PI / 20.0;
 
-                FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, xb, ref pmb, 0.0001, ColumnCalcsObj);
+                FINDP0.find_p0(pm0.p, ku, ref pm0x, dmax, ref pmbx, xb, ref pmb, ColumnDefines.DTOL, ColumnCalcsObj);
 
-                double ang = FINDA0.find_a0(ref ku, xa, ref pma, xb, ref pmb, pm0, ku, ref pm0x, dmax, ref pmbx, ref pm, 0.0001, ColumnCalcsObj);
+                double ang = FINDA0.find_a0(ref ku, xa, ref pma, xb, ref pmb, pm0, ku, ref pm0x, dmax, ref pmbx, ref pm, ColumnDefines.DTOL, ColumnCalcsObj);
                 dmax = Get_Dmax(ang, ColumnCalcsObj);
                 phi = getPhi(dmax, ku, ColumnCalcsObj);
 
@@ -201,7 +201,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             else if (ku > d)
                 eps_t = -1.0;
             else
-                eps_t = 0.003 * (d - ku) / ku;
+                eps_t = ColumnDefines.EU * (d - ku) / ku;
 
             if (eps_t >= 0.005)
             {

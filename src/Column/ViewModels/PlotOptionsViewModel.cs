@@ -47,7 +47,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
             }
 
             // Inclusive range, so 10 and 100 are both accepted.
-            if (NumPoints < 10 || NumPoints > 100)
+            if (NumPoints < 10 || NumPoints > ColumnDefines.MAXPTS)
             {
                 System.Windows.MessageBox.Show("Enter Values Between 10 and 100", "Warning",
                        MessageBoxButton.OK, MessageBoxImage.Asterisk);

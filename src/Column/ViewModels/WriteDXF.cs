@@ -41,9 +41,9 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 
 		public static System.IO.StreamWriter DXFFile;
 		private ConcreteColumnApp theApp { get; set; }
-		public double[] Phi = new double[100];
+		public double[] Phi = new double[ColumnDefines.MAXPTS];
 		public int NumPoints;
-		public PM_STR[] PlotPts = new PM_STR[100];
+		public PM_STR[] PlotPts = new PM_STR[ColumnDefines.MAXPTS];
 		public PM_STR UserPlotData = new PM_STR();
 		public PM_STR PnMax = new PM_STR();
 		public SEC_STR Sec = new SEC_STR();
@@ -52,7 +52,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		public WriteDXF(ConcreteColumnApp theApp)
 		{
 			this.theApp = theApp;
-			PlotPts = new PM_STR[100];
+			PlotPts = new PM_STR[ColumnDefines.MAXPTS];
 			UserPlotData = new PM_STR();
 			PnMax = new PM_STR();
 			Sec = new SEC_STR();
