@@ -46,8 +46,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             // section. The return codes are -1 for fail, 2 to widen b, 3 to deepen h and 1 for OK.
             if (ColumnCalcsObj.bar.BarTotalMin > ColumnCalcsObj.bar.BarTotalMax)
             {
-                string str1 = String.Format("ERROR - Cannot Place Minimum Number ({0}) of Bars Into This Section", ColumnCalcsObj.bar.BarTotalMin);
-                ColumnCalcsObj.gMessageText = str1;
+                ColumnCalcsObj.gMessageText = String.Format("ERROR - Cannot Place Minimum Number ({0}) of Bars Into This Section", ColumnCalcsObj.bar.BarTotalMin);
                 return -1;  // failed
             }
             if (ColumnCalcsObj.c2in.sol_opt[0] == 'D' && ColumnCalcsObj.c2in.shape[0] == 'R')

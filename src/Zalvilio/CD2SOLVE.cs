@@ -58,9 +58,8 @@ namespace CysaRio.ColumnDesign.Zalvilio
             else if (ColumnCalcsObj.c2in.sol_opt[0] == 'C')
             { CD2CHECK.cd2check(numcomb, act, ColumnCalcsObj); if (ColumnCalcsObj.c2in.bar_ten[0] == 'Y') { SECTPM.SectPM_Fs(ColumnCalcsObj.c2in.Fs, 0.0, ref ColumnCalcsObj.sec.Pt[0], ColumnCalcsObj); SECTPM.SectPM_Fs(ColumnCalcsObj.c2in.Fs, Math.PI / 2.0, ref ColumnCalcsObj.sec.Pt[1], ColumnCalcsObj); ColumnCalcsObj.sec.Phit[0] = ComputePHI.computePhi(ref ColumnCalcsObj.sec.Pt[0], ref tensionPm, ColumnCalcsObj); ColumnCalcsObj.sec.Phit[1] = ComputePHI.computePhi(ref ColumnCalcsObj.sec.Pt[1], ref tensionPm, ColumnCalcsObj); } }
             GETPC.getPc(numcomb, act, ColumnCalcsObj);
-            string s2 = String.Format("{0}.rtf", ColumnCalcsObj.gProjectPath);
             // Print title to RTF file
-            PRINTTITLE.PrintTitleInfo(sb, ColumnCalcsObj, s2.Replace('\\', '/'));
+            PRINTTITLE.PrintTitleInfo(sb, ColumnCalcsObj, String.Format("{0}.rtf", ColumnCalcsObj.gProjectPath).Replace('\\', '/'));
             CD2_OUT.cd2_out(numcomb, act, 0, ColumnCalcsObj, sb);
             ColumnCalcsObj.ld = null;
         }

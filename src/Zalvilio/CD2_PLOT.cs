@@ -24,11 +24,10 @@ namespace CysaRio.ColumnDesign.Zalvilio
             ColumnCalcsObj.c2in.Fc = Strength;
             ColumnCalcsObj.c2in.type = Type;
             ColumnCalcsObj.c2in.shape = Shape;
-            int n = NumPoints;
             // This runs after Fc, type and shape are set, so any of those keys found in the file
             // replace the values passed in.
             ColumnCalcsObj.ReadInputFile(ProgramPath);
-            INTERACTION.Interaction(ref pm0aux, pm, ref pnmax, ref Phi, n, ColumnCalcsObj);
+            INTERACTION.Interaction(ref pm0aux, pm, ref pnmax, ref Phi, NumPoints, ColumnCalcsObj);
         }
     }
 }

@@ -12,8 +12,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
 		{
 			double withSteel = 0.2 * Ec * Ig+Es*Is;
 			double concreteOnly = 0.4 * Ec * Ig;
-			double stiffness = Math.Max(withSteel, concreteOnly);
-			return stiffness;
+			return Math.Max(withSteel, concreteOnly);
 
 		}
 

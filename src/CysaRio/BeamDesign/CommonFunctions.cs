@@ -24,9 +24,7 @@ namespace CysaRio.BeamDesign
             windowObject.SizeToContent = SizeToContent.WidthAndHeight;
             windowObject.WindowState = WindowState.Normal;
 
-            var windowSetting = windowManager.ShowDialog(windowViewObject, null, windowObject);
-
-            return windowSetting;
+            return windowManager.ShowDialog(windowViewObject, null, windowObject);
         }
 
         public static void MessageBox(string message)
