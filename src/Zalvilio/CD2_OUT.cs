@@ -86,7 +86,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}"),
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR8, ColumnDefines.ABBR9 + "{\\super 3}"),
                                      string.Format("{0:S3}/{1:S3}", ColumnDefines.ABBR4, ColumnDefines.ABBR5 + "{\\super 2}") };
-                BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                 // Stress divisor built from the force and length factors, so Fy, Es, Fc and Ec
                 // print in the unit shown by ABBR4 over ABBR5 squared.
                 ksi = ColumnDefines.CONV4 / ColumnDefines.CONV5 / ColumnDefines.CONV5;
@@ -99,7 +99,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                      string.Format("{0:F3}", ColumnCalcsObj.c2in.Wc / kcf),
                                      string.Format("{0:F3}", ColumnCalcsObj.mat.Ec / ksi) };
 
-                BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                 #endregion
 
                 #region C column data
@@ -323,7 +323,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                     string.Format("{0,3:S3} -{1,3:S3}", 
                     ColumnDefines.ABBR13, ColumnDefines.ABBR14)
                     };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     paras = new string[] { "X",  string.Format ("{0,10:F3}", ColumnCalcsObj.sec.Is[0] / in3),
                              string.Format("{0,10:F3}", ColumnCalcsObj.sec.Ig[0] / in3),
                              string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pcb[0] / ColumnDefines.CONV13),
@@ -332,7 +332,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                              string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pb[0].p / ColumnDefines.CONV13),
                              string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pb[0].m[0] / kips)
                     };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     paras = new string[] { "Y",  string.Format("{0,10:F3}", ColumnCalcsObj.sec.Is[1] / in3),
                                 string.Format("{0,10:F3}", ColumnCalcsObj.sec.Ig[1] / in3),
                                 string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pcb[1] / ColumnDefines.CONV13),
@@ -341,7 +341,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                 string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pb[1].p / ColumnDefines.CONV13),
                                 string.Format("{0,10:F3}", ColumnCalcsObj.sec.Pb[1].m[1] / kips)
                     };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     sb.Reset();
                 }
                 #endregion
@@ -370,7 +370,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                            string.Format("{0}", ColumnDefines.ABBR13), 
                            string.Format("{0}-{1}", ColumnDefines.ABBR13, ColumnDefines.ABBR14), ""
                 };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     double pn, mn;
                     #region x
                     pn = ColumnCalcsObj.sec.Pt[0].p / ColumnDefines.CONV13;
@@ -384,7 +384,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                     string.Format("{0:F3}", mn),
                                     string.Format("{0:F3}", ColumnCalcsObj.sec.Phit[0])
                                  };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     #endregion
                     #region y
                     pn = ColumnCalcsObj.sec.Pt[1].p / ColumnDefines.CONV13;
@@ -396,7 +396,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                     string.Format("{0:F3}", mn),
                                     string.Format("{0:F3}", ColumnCalcsObj.sec.Phit[1])
                     };
-                    BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                    BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     #endregion
                     sb.Reset();
 
@@ -432,7 +432,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                     string.Format("{0:F3}", pr.Phi[0]),
                                     string.Format("{0:F3}", pr.Phi[1])
                 };
-                        BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                        BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                     }
                 }
                 #endregion
@@ -455,7 +455,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                     string.Format("{0}", ColumnDefines.ABBR13), 
                     string.Format("{0}-{1}", ColumnDefines.ABBR13, ColumnDefines.ABBR14),
                     string.Format("{0}-{1}", ColumnDefines.ABBR13, ColumnDefines.ABBR14), "" };
-                BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                 kips = ColumnDefines.CONV13 * ColumnDefines.CONV14;
                 double pumax = 0.0;
                 n1 = 0;
@@ -482,7 +482,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                          string.Format("{0:F3}", pt.pm.m[1] / kips * ft),
                          string.Format("{0:F3}", pt.ratio)
                 };
-                                BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                                BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                             }
                             else
                             {
@@ -496,7 +496,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                                                        string.Format("{0:F3}", pt.pm.m[1] / kips * ft),
                                                        string.Format("{0:F3}", pt.ratio)
                                  };
-                                BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                                BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                             }
                             // pumax starts at 0.0 and n1 at 0, so if no active point has a
                             // positive ratio the verdict reports load ID 0 as governing and prints
@@ -523,7 +523,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                          string.Format("{0:F3}", pt.pm.m[1] / kips * ft),
                          string.Format("{0:F3}", pt.ratio)
                 };
-                            BeamDesign.CustomRTFReport.AddRow1(sb, GlobalVariables.COLORWHITE, true, paras);
+                            BeamDesign.CustomRTFReport.AddRow(sb, GlobalVariables.COLORWHITE, true, paras);
                             // The strict comparison keeps the earlier case on a tie, so location 1
                             // of a case beats its own location 2 when their ratios are equal.
                             if (pt.ratio > pumax)

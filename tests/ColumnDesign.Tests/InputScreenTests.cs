@@ -51,7 +51,7 @@ namespace ColumnDesign.Tests
         {
             var project = new TestProject();
             var geometry = new GeometryViewModel { theApp = project.App };
-            geometry.GeomentryViewLoaded();
+            geometry.GeometryViewLoaded();
             geometry.SelectedColumnShape = "Circular";
             geometry.SelectedSolutionOptions = "Design";
 

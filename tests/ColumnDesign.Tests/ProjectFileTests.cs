@@ -33,7 +33,7 @@ namespace ColumnDesign.Tests
             Assert.True(app.SerializeRead("default.ccd"));
             var geometry = new GeometryViewModel { theApp = app };
 
-            geometry.GeomentryViewLoaded();
+            geometry.GeometryViewLoaded();
 
             var loads = new List<LoadsStruct>();
             app.GetLoadsStruct(ref loads);

@@ -8,7 +8,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 {
 	/// <summary>
 	/// View model for the geometry and slenderness screen. Each combo list's order is the index
-	/// contract for GeomentryViewLoaded and OnOkControlData, so reordering or inserting items
+	/// contract for GeometryViewLoaded and OnOkControlData, so reordering or inserting items
 	/// changes which one-letter code is stored.
 	/// </summary>
 	[Export(typeof(GeometryViewModel))]
@@ -180,12 +180,12 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// a combo entry. An empty code string throws on [0], and an unmatched letter leaves the
 		/// previous selection in place.
 		/// </summary>
-		public void GeomentryViewLoaded()
+		public void GeometryViewLoaded()
 		{
 			// Set before any Selected* property changes, because those changes fire the combo
 			// handlers.
 			OnInitDialogExecuting = true;
-			InitSlenderNess();
+			InitSlenderness();
 			theApp.GetControlStruct(ref Struct);
 			
 			char columnShape = Struct.ColumnShape[0];
@@ -261,7 +261,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// Any BracedX or BracedY value other than "N", including null, shows as "Yes". Both Lu
 		/// unit labels come from the LoadsLength unit.
 		/// </summary>
-		private void InitSlenderNess()
+		private void InitSlenderness()
 		{
 			var u = new UnitsStruct();
 			theApp.GetSlendernessStruct(ref SStruct);
@@ -594,9 +594,9 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				BracedLengthFactorX = TestParse;
-				// SlenderNessOk checks all four factors, so this entry can be rejected because of
+				// SlendernessOk checks all four factors, so this entry can be rejected because of
 				// a different field that is out of range.
-				if (!SlenderNessOk())
+				if (!SlendernessOk())
 				{
 				    txt.Focus();
 				    txt.SelectAll();
@@ -626,7 +626,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				BracedLengthFactorY = TestParse;
-				if (!SlenderNessOk())
+				if (!SlendernessOk())
 				{
 				    txt.Focus();
 				    txt.SelectAll();
@@ -655,7 +655,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				UnbracedLengthFactorX = TestParse;
-				if (!SlenderNessOk())
+				if (!SlendernessOk())
 				{
 				    txt.Focus();
 				    txt.SelectAll();
@@ -685,7 +685,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				UnbracedLengthFactorY = TestParse;
-				if (!SlenderNessOk())
+				if (!SlendernessOk())
 				{
 				    txt.Focus();
 				    txt.SelectAll();
@@ -718,7 +718,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				LuY = TestParse;
-				SlenderNessOk();
+				SlendernessOk();
 			}
 			else
 			{
@@ -737,7 +737,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 			if (double.TryParse(txt.Text, out TestParse))
 			{
 				LuX = TestParse;
-				SlenderNessOk();
+				SlendernessOk();
 			}
 			else
 			{
@@ -757,7 +757,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		public void ComboSelectionChanged(object sender)
 		{
 			if(OnInitDialogExecuting) return;
-			SlenderNessOk();
+			SlendernessOk();
 		}
 
 		/// <summary>
@@ -765,7 +765,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 		/// example, 0.5 and 10 pass, while 0.49 fails. The first failure shows a message and stops
 		/// before anything is saved.
 		/// </summary>
-		public bool SlenderNessOk()
+		public bool SlendernessOk()
 		{
 			if (BracedLengthFactorX < 0.5 || BracedLengthFactorX > 1.0)
 			{

@@ -86,7 +86,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
                 // gives -1 and the whole string is kept.
                 var file = theApp.SelectedCCDFile.Substring(theApp.SelectedCCDFile.LastIndexOf('\\') + 1);
                 DisplayName = GlobalVariables.PrintVersion + " - " + file;
-                GeometryViewModel.GeomentryViewLoaded();
+                GeometryViewModel.GeometryViewLoaded();
             }
             // Before a solution exists, only input changes redraw the section picture. After a
             // solution, only the Result and IsPrint requests redraw.

@@ -325,13 +325,13 @@ namespace CysaRio.BeamDesign
         }
 
         /// <summary>
-        /// Add Row 1.
+        /// Add Row.
         /// </summary>
         /// <param name="sb">Instance of RTFBuilderbase.</param>
         /// <param name="bkColor">Background Color for RTFRowDefinition.</param>
         /// <param name="fullRow">Full Row Value boolean.</param>
         /// <param name="cellContents">Content for RTFCell.</param>
-        public static void AddRow1(RTFBuilderbase sb, Color bkColor, bool fullRow,
+        public static void AddRow(RTFBuilderbase sb, Color bkColor, bool fullRow,
             params string[] cellContents)
         {
             // Set the padding that you want for the whole row
@@ -375,7 +375,7 @@ namespace CysaRio.BeamDesign
                 SystemColors.WindowText, rowPadding, bkColor);
             // Define the style attributes and content for each cell
             RTFCellDefinition[] cells = new RTFCellDefinition[cellContents.Length];
-            // Same uniform 100/n layout as AddRow1, but with border width 30 on row and cells and
+            // Same uniform 100/n layout as AddRow, but with border width 30 on row and cells and
             // bold text. It also passes true as the last EnumerateCells argument.
             for (int i = 0; i < cellContents.Length; ++i)
                 cells[i] = new RTFCellDefinition(100 / cellContents.Length, RTFAlignment.AlignLeft,
@@ -408,7 +408,7 @@ namespace CysaRio.BeamDesign
                 SystemColors.WindowText, rowPadding, bkColor);
             // Define the style attributes and content for each cell
             RTFCellDefinition[] cells = new RTFCellDefinition[cellContents.Length];
-            // Same layout and styling as AddRow1, so a change to one does not carry over to the
+            // Same layout and styling as AddRow, so a change to one does not carry over to the
             // other.
             for (int i = 0; i < cellContents.Length; ++i)
                 cells[i] = new RTFCellDefinition(100 / cellContents.Length, RTFAlignment.AlignLeft,
@@ -431,7 +431,7 @@ namespace CysaRio.BeamDesign
         /// <param name="bkColor">Background Color for RTFRowDefinition.</param>
         /// <param name="fullRow">Full Row Value boolean.</param>
         /// <param name="cellContents">Content for RTFCell.</param>
-        public static void AddRowDesingInput(RTFBuilderbase sb, Color bkColor, bool fullRow,
+        public static void AddRowDesignInput(RTFBuilderbase sb, Color bkColor, bool fullRow,
             params string[] cellContents)
         {
             // Set the padding that you want for the whole row
@@ -1026,7 +1026,7 @@ namespace CysaRio.BeamDesign
                 SystemColors.WindowText, rowPadding, bkColor);
             // Define the style attributes and content for each cell
             RTFCellDefinition[] cells = new RTFCellDefinition[cellContents.Length];
-            // Same centred 100/n layout as AddRowDesingInput; the difference is that the text here
+            // Same centred 100/n layout as AddRowDesignInput; the difference is that the text here
             // is bold.
             for (int i = 0; i < cellContents.Length; ++i)
                 cells[i] = new RTFCellDefinition(100 / cellContents.Length, RTFAlignment.AlignCenter,
