@@ -35,7 +35,7 @@ namespace CysaRio.ColumnDesign
 		public static string BetaSymbol = "β";
 		public static string DeltaSymbol = "δ";
 		public static string PhiSymbol = "φ";
-		public static string Epsilon = "∑";
+		public static string SigmaSymbol = "∑";
         #endregion Fields
 
         #region FilePath

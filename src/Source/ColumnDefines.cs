@@ -16,7 +16,7 @@ namespace CysaRio.ColumnDesign.Source
         public const int C_UNITS_M = 4;
         public const int C_UNITS_LB = 5;
         public const int C_UNITS_K = 6;
-        public const int C_UNITS = 7;
+        public const int C_UNITS_T = 7;
         public const int C_UNITS_KGF = 8;
         public const int C_UNITS_N = 9;
         public const int C_UNITS_KN = 10;

@@ -158,7 +158,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                 BeamDesign.CustomRTFReport.AddLoadHeading(sb, GlobalVariables.COLORWHITE, true, paras);
                 paras = new string[] {  "ID",  "AXIS",  "AXIAL",  "TRANS",  "MTOP",  "MBOT",
                                 "{\\f30\\fs20 "+GlobalVariables.BetaSymbol+"}{\\sub d}",  "AXIAL",  "TRANS",  "MTOP",  "MBOT",
-                                "{\\f30\\fs20 "+GlobalVariables.BetaSymbol+"}{\\sub d}",  "{\\f30\\fs20 "+GlobalVariables.Epsilon+"}P{\\sub u}/{\\f30\\fs20 "+GlobalVariables.Epsilon+"}P{\\sub c}"
+                                "{\\f30\\fs20 "+GlobalVariables.BetaSymbol+"}{\\sub d}",  "{\\f30\\fs20 "+GlobalVariables.SigmaSymbol+"}P{\\sub u}/{\\f30\\fs20 "+GlobalVariables.SigmaSymbol+"}P{\\sub c}"
                 };
                 BeamDesign.CustomRTFReport.AddLoadElements(sb, GlobalVariables.COLORWHITE, true, paras);
                 paras = new string[] { "",  "", string.Format ("{0}", ColumnDefines.ABBR2), "",

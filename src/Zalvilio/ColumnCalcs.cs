@@ -718,8 +718,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
             // checks.
             if (c2in.shape[0] != 'R')
             {
-                int temp = 0;
-                c2in.BarFace[1] = c2in.BarFace[0] = (short)temp;
+                c2in.BarFace[1] = c2in.BarFace[0] = 0;
             }
         }
 
@@ -731,19 +730,19 @@ namespace CysaRio.ColumnDesign.Zalvilio
         {
             int IdNum = 0;
             if (Units == "Lb")
-                IdNum = 5;
+                IdNum = ColumnDefines.C_UNITS_LB;
             else if (Units =="K")
-                IdNum = 6;
+                IdNum = ColumnDefines.C_UNITS_K;
             else if (Units == "T")
-                IdNum = 7;
+                IdNum = ColumnDefines.C_UNITS_T;
             else if (Units == "kgf")
-                IdNum = 8;
+                IdNum = ColumnDefines.C_UNITS_KGF;
             else if (Units == "N")
-                IdNum = 9;
+                IdNum = ColumnDefines.C_UNITS_N;
             else if (Units == "KN")
-                IdNum = 10;
+                IdNum = ColumnDefines.C_UNITS_KN;
             else if (Units == "MT")
-                IdNum = 11;
+                IdNum = ColumnDefines.C_UNITS_MT;
 
             return IdNum;
         }
@@ -754,15 +753,15 @@ namespace CysaRio.ColumnDesign.Zalvilio
         {
             int IdNum = 0;
             if (Units == "In")
-                IdNum = 0;
+                IdNum = ColumnDefines.C_UNITS_IN;
             else if (Units == "Ft")
-                IdNum = 1;
+                IdNum = ColumnDefines.C_UNITS_FT;
             else if (Units == "mm")
-                IdNum = 2;
+                IdNum = ColumnDefines.C_UNITS_MM;
             else if (Units == "cm")
-                IdNum = 3;
+                IdNum = ColumnDefines.C_UNITS_CM;
             else if (Units == "M")
-                IdNum = 4;
+                IdNum = ColumnDefines.C_UNITS_M;
 
             return IdNum;
         }
