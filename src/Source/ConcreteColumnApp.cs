@@ -1183,29 +1183,21 @@ namespace CysaRio.ColumnDesign.Source
                 return;
             }
 
-            //outputprojectfile needed when saving reports to .rtf file.
             FilePath = string.Format("{0}.rtf", JStruct.FileName);
-            string outputprojectfile = "";
-            string projectFilePath = ProjectFilePath;
+            string message = "";
 
             SecData = new SEC_STR();
             MatData = new MAT_STR();
             BarData = new BAR_STR();
 
-            string programdirectory = ProgramDirectory;
-            string projectfilepath = ProjectFilePath;
-            string outputprojectpath = projectFilePath;
             RTFBuilderbase rtfBuilder = new RTFBuilder((RTFFont)8, 16f);
            
-            // Paths, section sizes and bar arrays pass by ref and are read back after the solve. A
-            // non-empty outputprojectfile carries an error message.
-            calc.SolveEntryPoint(projectfilepath, outputprojectpath, programdirectory, ref outputprojectfile, nCases, ref SecData, ref MatData, ref BarData, ref BarX, ref BarY, ref BarD, ref MStruct.SectionDepth, ref MStruct.SectionWidth, rtfBuilder);
-            ProjectFilePath = projectfilepath;
-            projectFilePath = outputprojectpath;
-            ProgramDirectory = programdirectory;
-            if (!string.IsNullOrEmpty(outputprojectfile))
+            // Section sizes and bar arrays pass by ref and are read back after the solve. A
+            // non-empty message is an error.
+            calc.SolveEntryPoint(ProjectFilePath, ProjectFilePath, ProgramDirectory, ref message, nCases, ref SecData, ref MatData, ref BarData, ref BarX, ref BarY, ref BarD, ref MStruct.SectionDepth, ref MStruct.SectionWidth, rtfBuilder);
+            if (!string.IsNullOrEmpty(message))
             {
-                MessageBox.Show(outputprojectfile, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(message, "ERROR", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 errorCheck = true;
             }
             else
@@ -1319,22 +1311,14 @@ namespace CysaRio.ColumnDesign.Source
             {
                 string OutputFile = "";
 
-                double fc = 0;
-
                 // Slot 0 is created here before the plot routine fills the array.
                 PlotPts[0] = new PM_STR();
-
-
-                fc = MStruct.ConcreteStrength;
-
-                string type = CStruct.ColumnType;
-                string shape = CStruct.ColumnShape;
 
 
                 UserPlotData.m[0] = PStruct.Mx;
                 UserPlotData.m[1] = PStruct.My;
 
-                CD2_PLOT.PlotEntryPoint(ref SecData, ref BarData, ref MatData, ref UserPlotData, fc, type, shape, PStruct.NumPoints, PlotPts, ref Phi, ProgramDirectory, ref PnMax, calc);
+                CD2_PLOT.PlotEntryPoint(ref SecData, ref BarData, ref MatData, ref UserPlotData, MStruct.ConcreteStrength, CStruct.ColumnType, CStruct.ColumnShape, PStruct.NumPoints, PlotPts, ref Phi, ProgramDirectory, ref PnMax, calc);
 
                 if (OutputFile != "")
                 {
