@@ -31,7 +31,6 @@ namespace CysaRio.ColumnDesign.Zalvilio
         internal int SolveEntryPoint(string ProjectPath, string ReportPath, string ProgramPath, ref string Msg, int NumLoadCombos, ref SEC_STR SecData, ref MAT_STR MatData, ref BAR_STR BarData, ref double[] BarX, ref double[] BarY, ref double[] BarD, ref double h, ref double b, RTFBuilderbase sb)
         {
             int i = 0;
-            double temp = 0;
 
             gProjectPath = ProjectPath;
             gReportPath = ReportPath;
@@ -61,10 +60,8 @@ namespace CysaRio.ColumnDesign.Zalvilio
             {
                 // This undoes the CONV10 scaling applied to width and height when the file was
                 // read.
-                temp = c2in.b / ColumnDefines.CONV10;
-                b = temp;
-                temp = c2in.h / ColumnDefines.CONV10;
-                h = temp;
+                b = c2in.b / ColumnDefines.CONV10;
+                h = c2in.h / ColumnDefines.CONV10;
             }
 
             return 1;
