@@ -191,7 +191,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                             // Pcs is used only when it exceeds 1.0e-4, so a zero or near-zero sway
                             // critical load cannot become the divisor; the smaller of Pcb and Pcs
                             // governs otherwise.
-                            if (ColumnCalcsObj.sec.Pcs[0] > 1.0e-4)
+                            if (ColumnCalcsObj.sec.Pcs[0] > ColumnDefines.DTOL)
                                 pratio = Math.Min(pratio, ColumnCalcsObj.sec.Pcs[0]);
                             // If Pcb is zero and Pcs is skipped, this division gives infinity (or
                             // NaN when f is also zero); the clamp below turns infinity into 99.99
@@ -226,7 +226,7 @@ namespace CysaRio.ColumnDesign.Zalvilio
                         if (!Convert.ToBoolean(ColumnCalcsObj.c2in.cmb[i].pratio[1]))
                         {
                             pratio = ColumnCalcsObj.sec.Pcb[1];
-                            if (ColumnCalcsObj.sec.Pcs[1] > 1.0e-4)
+                            if (ColumnCalcsObj.sec.Pcs[1] > ColumnDefines.DTOL)
                                 pratio = Math.Min(pratio, ColumnCalcsObj.sec.Pcs[1]);
                             pratio = f / pratio;
                             pratio = Math.Min(pratio, 99.99);
