@@ -12,7 +12,7 @@ namespace CysaRio.ColumnDesign.Column.ViewModels
 	{
 		public static double DTOL = 0.0001;
 		public static double TOL = 1E-08;
-		public static double PI = 3.141592653589793;
+		public static double PI = Math.PI;
 		public const int X = 0;
 		public const int Y = 1;
 		private static double textsize = 300.0;
